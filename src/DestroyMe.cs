@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Destroy me.
+/// </summary>
+[System.Serializable]
+public class DestroyMe : MonoBehaviour {
+	
+	
+	void Update () {
+		
+	}
+	
+	void Main () {
+		
+	}
+	
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+[System.Serializable]
+public class LabelColor : MonoBehaviour
+{
+	public Color colr;
+	public virtual void Start ()
+	{
+		renderer.material.color = colr;
+	}
+}

@@ -1,0 +1,94 @@
+using System;
+
+using UnityEngine;
+
+[System.Serializable]
+public class wwweb : MonoBehaviour
+{
+	public string Link;
+	public string CheckName;
+	public bool CheckDemo;
+	public int UpdateEveryXDays = 2;
+
+	private bool o = false;
+
+	/// <summary>
+	/// At most once per UpdateEveryXDays, downloads a line list and flags an update when the line
+	/// after CheckName holds a number above iVersion. The line after that is the update link.
+	/// </summary>
+	public virtual void CheckUpdate ()
+	{
+		// The date is encoded as YYYYMMDD, so the subtraction counts days only within a month.
+		// Across a month or year boundary it gives large gaps, which trigger a check.
+		int date = DateTime.Now.Year * 10000 + DateTime.Now.Month * 100 + DateTime.Now.Day;
+		int lLast = default(int);
+
+		o = true;
+
+		if(PlayerPrefs.HasKey("LastWWW"))
+		{
+			lLast = PlayerPrefs.GetInt("LastWWW");
+		}
+		else lLast = -1;
+		
+		// -1 turns the check off, and 0 checks on every call. The time of the last call is stored
+		// even when the check is skipped.
+		if(UpdateEveryXDays == -1) o = false;
+		else if(lLast>-1 && UpdateEveryXDays>0)
+		{
+			lLast = date - lLast;
+
+			if(lLast <= UpdateEveryXDays) o = false;
+		}
+		
+		PlayerPrefs.SetInt("LastWWW", date);
+		
+		MenuGameVars.oUpdateAvailable = false;
+		
+		if(o)
+		{
+			o = false;
+			
+			if(MenuGameVars.oDemo==false) o = true;
+			if(CheckDemo && MenuGameVars.oDemo) o = true;
+			
+			if(o)
+			{
+				string lwwwurl = Link;
+				WWW www = new WWW(lwwwurl);
+				string sCheckName = CheckName;
+				
+				if(MenuGameVars.oDemo) sCheckName += "Demo";
+				
+				// This waits busily on the main thread until the download finishes, so the game
+				// freezes meanwhile.
+				while(!www.isDone)
+				{
+				}
+				
+				if(string.IsNullOrEmpty(www.error))
+				{
+					string ltemps = www.text;
+					string[] ltemp2 = ltemps.Split(new char[] { '\n' });
+					
+					for(int i1 = 0; i1<ltemp2.Length; i1++)
+					{
+						if(ltemp2[i1] == sCheckName)
+						{
+							// int.Parse throws when the next line is not a plain number, and the
+							// index reads past the end when the name is on the last lines. Any
+							// trailing \r stays on each line and will break the match.
+							int ltempi = int.Parse(ltemp2[i1+1]);
+							
+							if(ltempi > MenuGameVars.iVersion)
+							{
+								MenuGameVars.oUpdateAvailable = true;
+								MenuGameVars.sUpdateLink = ltemp2[i1+2];
+							}
+						}
+					}
+				}
+			}
+		}
+	}
+}
