@@ -118,7 +118,7 @@ public class ButtonControlGame : MonoBehaviour {
 			textLine.renderer.material.color = ColorEnter;
 			
 			if(ParentScriptObject) {
-				GlobalMenuGame currScripted = ParentScriptObject.GetComponent("GlobalMenuGame") as GlobalMenuGame;
+				MenuNewStation currScripted = ParentScriptObject.GetComponent("MenuNewStation") as MenuNewStation;
 				currScripted.lineEnter();
 			}
 			
@@ -180,13 +180,13 @@ public class ButtonControlGame : MonoBehaviour {
 			int i;
 			
 			if(ParentScriptObject) {
-				GlobalMenuGame currScripted = ParentScriptObject.GetComponent("GlobalMenuGame") as GlobalMenuGame;
+				MenuNewStation currScripted = ParentScriptObject.GetComponent("MenuNewStation") as MenuNewStation;
 				currScripted.lineClick();
 			}
 			
 			// The button matching the current menu keeps its hover colour; all others fall back to
 			// normal.
-			if(numbr == GlobalMenuGame.iMenu) {
+			if(numbr == MenuNewStation.iMenu) {
 				textLine.renderer.material.color = ColorEnter;
 			} else {
 				if(buttonBack)

@@ -276,6 +276,6 @@ public class GetResolutions : MonoBehaviour
 
 		MenuGameVars.MenuCameraAspect=MenuCamera.aspect;
 		
-		((e) GetComponent(typeof(e))).GUIResize();
+		((JoyPad) GetComponent(typeof(JoyPad))).GUIResize();
 	}
 }

@@ -39,5 +39,7 @@ public class MenuNewStation : MonoBehaviour
 	public Transform ParentTransform;
 	[System.NonSerialized]
 	public static Vector3 posVector;
+	[System.NonSerialized]
+	public static int iMenu;
 	public virtual void Main() {}
 }

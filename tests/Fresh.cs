@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Base of every test: the game's static fields and the engine stand-in go back to their start,
+// the prefs go to a fresh file, and the host's scenes are registered again.
+public abstract class Fresh : IDisposable
+{
+	static Dictionary<FieldInfo, object> start;
+	protected readonly string prefsFile = Path.Combine(Path.GetTempPath(), "skeet-test-" + Guid.NewGuid() + ".txt");
+
+	protected Fresh()
+	{
+		if (start == null)
+		{
+			start = new Dictionary<FieldInfo, object>();
+			foreach (FieldInfo f in Statics())
+				start[f] = Copy(f.GetValue(null));
+		}
+		foreach (KeyValuePair<FieldInfo, object> p in start)
+			p.Key.SetValue(null, Copy(p.Value));
+		Environment.SetEnvironmentVariable("PLAYERPREFS", prefsFile);
+		Engine.Reset();
+		Host.Scenes.RegisterAll();
+	}
+
+	static IEnumerable<FieldInfo> Statics()
+	{
+		foreach (Type t in typeof(Player).Assembly.GetTypes())
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (!f.IsLiteral && !f.IsInitOnly)
+					yield return f;
+	}
+
+	static object Copy(object value)
+	{
+		Array a = value as Array;
+		if (a == null)
+			return value;
+		Array c = (Array)a.Clone();
+		if (a.Rank == 1)
+			for (int i = 0; i < c.Length; i++)
+				c.SetValue(Copy(c.GetValue(i)), i);
+		return c;
+	}
+
+	// Restarts the program on the same prefs file, as a new run of the host would.
+	protected void Restart(int scene)
+	{
+		foreach (KeyValuePair<FieldInfo, object> p in start)
+			p.Key.SetValue(null, Copy(p.Value));
+		Engine.Reset();
+		Host.Scenes.RegisterAll();
+		Engine.Load(scene);
+	}
+
+	public void Dispose()
+	{
+		Engine.Reset();
+		File.Delete(prefsFile);
+	}
+}
