@@ -462,7 +462,7 @@ public class Splash : MonoBehaviour
 			}
 		}
 		// Update fehgeschlagen oder war nicht nötig
-		if(!oFresh && !oUpdate && PlayerPrefs.HasKey("TxtSplashPrev"))
+		if(!oFresh && PlayerPrefs.HasKey("TxtSplashPrev"))
 		{
 			temp = PlayerPrefs.GetString("TxtSplashPrev");
 			if(temp.Length>0)
