@@ -17,13 +17,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode
-	{
-		None, Backspace, Tab, Return, Escape, Space,
-		Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow, DownArrow, RightArrow, LeftArrow, F1, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12
-	}
+	public enum KeyCode { None, Backspace, Tab, Return, Escape, Space, UpArrow, DownArrow, RightArrow, LeftArrow }
 
 	public static class Input
 	{
@@ -85,9 +79,7 @@ namespace UnityEngine
 				case KeyCode.RightArrow: return "right";
 				case KeyCode.LeftArrow: return "left";
 			}
-			string s = k.ToString();
-			if (s.StartsWith("Alpha")) return s.Substring(5);
-			return s.ToLowerInvariant();
+			return k.ToString().ToLowerInvariant();
 		}
 	}
 }

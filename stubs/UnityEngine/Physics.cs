@@ -59,7 +59,6 @@ namespace UnityEngine
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
 		public void AddRelativeForce(Vector3 f) { force = force + transform.rotation * f; }
 		public void AddRelativeForce(float x, float y, float z) { AddRelativeForce(new Vector3(x, y, z)); }
-		public void AddTorque(Vector3 t) { torque = torque + t; }
 		public void AddRelativeTorque(Vector3 t) { torque = torque + transform.rotation * t; }
 		public void AddRelativeTorque(float x, float y, float z) { AddRelativeTorque(new Vector3(x, y, z)); }
 

@@ -31,8 +31,8 @@ namespace UnityEngine
 		public bool enabled = true;
 		Material mat;
 		bool own;	// mat is this renderer's own copy
-		// the assigned material, shared with whoever else uses it
 		protected internal override void OnCopied() { own = false; }	// a copy makes its own copy too
+		// the assigned material, shared with whoever else uses it
 		public Material sharedMaterial { get { return mat; } set { mat = value; own = false; } }
 		// this renderer's own copy of the assigned material (made on first use), so tinting it tints nothing else
 		public Material material

@@ -42,12 +42,10 @@ namespace UnityEngine
 			done = true;
 		}
 
-		public string url { get { return address; } }
 		public bool isDone { get { return done; } }
 		bool IWait.KeepWaiting { get { return !done; } }
 		// null until done, then null on success or the reason it failed
 		public string error { get { return done ? err : null; } }
-		public byte[] bytes { get { return done ? data : new byte[0]; } }
 		public string text
 		{
 			get {
