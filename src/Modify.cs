@@ -130,7 +130,7 @@ public class Modify : MonoBehaviour
 				 	 {
 				 	 	 if (MenuGameVars.iMenuPlayers == 5)  if(MenuGameVars.iLanguage==0)
 				 	 	 {
-				 	 	 	ltemp1 += " (-4 p.r.,)";
+				 	 	 	ltemp1 += " (-4 p.r.),";
 				 	 	 	MenuGameVars.titleOfGame += " (-4 per round),";
 				 	 	 }
 				 	 	 else
@@ -333,7 +333,7 @@ public class Modify : MonoBehaviour
 				
 				if(Label_Hint.GetComponent<ButtonControl>().HintText.Length>1)
 				{
-					if(MenuGameVars.iLanguage==0) Label_Hint.GetComponent<ButtonControl>().HintText[0] = "Choose opppnent";
+					if(MenuGameVars.iLanguage==0) Label_Hint.GetComponent<ButtonControl>().HintText[0] = "Choose opponent";
 					else Label_Hint.GetComponent<ButtonControl>().HintText[1] = "Gegner auswählen";
 				}
 			break;
