@@ -289,11 +289,9 @@ public class ButtonControl : MonoBehaviour
 				break;
 				case 91:				// English
 					setMenu.changeLanguage(0);
-					Global_Menu.oYetLoadedGlobalMenu=false;
 				break;
 				case 92:				// German
 					setMenu.changeLanguage(1);
-					Global_Menu.oYetLoadedGlobalMenu=false;
 				break;
 				case 95:				// download update
 					((MenuGameVars) ParentScriptObject.GetComponent(typeof(MenuGameVars))).SaveVars();
