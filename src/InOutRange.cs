@@ -176,6 +176,9 @@ public class InOutRange : MonoBehaviour
             }
         else
         {
+            // Stored with the size it was found at (the resolution check may change it after Awake).
+            MenuGameVars.iScreenX = Screen.width;
+            MenuGameVars.iScreenY = Screen.height;
             if (isMenu)
             {
                 if (cam.orthographic)
