@@ -232,6 +232,7 @@ namespace Host
 			res.MenuCamera = cam;
 			web.Link = Env("UPDATE_LINK");
 			web.CheckName = "Skeet";
+			web.CheckDemo = true;	// the demo checks too, under "SkeetDemo"
 			pad.GUIDefaultScreenSize = new Vector2(1024f, 768f);
 			pad.GUICursor = new GUITexture[] { cursor };
 			pad.GUITextureResize = new GUITexture[0];
