@@ -162,12 +162,14 @@ public class ButtonControl : MonoBehaviour
 						MenuGameVars.oMenuBAKSound=MenuGameVars.oMenuSound;
 						MenuGameVars.oMenuBAKDoveScale=MenuGameVars.oDoveScale;
 						Global_Menu.iActualBAKReso=Global_Menu.iActualReso;
+						MenuGameVars.iMenuBAKTouchSteuerung=MenuGameVars.iMenuTouchSteuerung;
 					break;
 				case 3:
 						MenuGameVars.iMenuQuality=MenuGameVars.iMenuBAKQuality;
 						MenuGameVars.oMenuSound=MenuGameVars.oMenuBAKSound;
 						MenuGameVars.oDoveScale=MenuGameVars.oMenuBAKDoveScale;
 						Global_Menu.iActualReso=Global_Menu.iActualBAKReso;
+						MenuGameVars.iMenuTouchSteuerung=MenuGameVars.iMenuBAKTouchSteuerung;
 					break;
 				case 4:
 						// Only changed settings are applied, then the backups are synced so a

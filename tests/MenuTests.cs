@@ -209,6 +209,7 @@ public class MenuTests : Fresh, IDisposable
 		Assert.Equal(3, MenuGameVars.iMenuQuality);
 		Assert.True(MenuGameVars.oMenuSound);
 		Assert.Equal(2, Global_Menu.iActualReso);
+		Assert.Equal(0, MenuGameVars.iMenuTouchSteuerung);
 
 		GUITexture cursor = GameObject.Find("Cursor").GetComponent<GUITexture>();
 		Assert.True(cursor.pixelInset.width < 32f);
