@@ -361,4 +361,35 @@ public class MenuTests : Fresh, IDisposable
 		Assert.Equal(z, Camera.main.transform.position.z);
 		Assert.False(Camera.main.GetComponent<InOutRange>().enabled);
 	}
+
+	[Fact]
+	public void Job11_ObjectInRangeFitsOnceAndKeepsTheDistance()
+	{
+		Engine.AddScene("Fit", () => {
+			GameObject cam = new GameObject("Cam");
+			cam.tag = "MainCamera";
+			cam.AddComponent<Camera>();
+			ObjectInRange fit = cam.AddComponent<ObjectInRange>();
+			fit.InRange = new GameObject("In");
+			fit.InRange.transform.position = new Vector3(1.5f, 0f, 0f);
+			fit.InRange.AddComponent<MeshRenderer>();
+			fit.OutRange = new GameObject("Out");
+			fit.OutRange.transform.position = new Vector3(3f, 0f, 0f);
+			fit.OutRange.AddComponent<MeshRenderer>();
+		});
+		Engine.Load(6);
+		ObjectInRange f = Camera.main.GetComponent<ObjectInRange>();
+		Assert.Equal(-4.25f, f.transform.position.z);
+		Engine.Run(0.2f);
+		float z = f.transform.position.z;
+		Assert.True(z > -4.25f && !f.enabled && MenuGameVars.objectInRangeDone);
+		Assert.False(f.InRange.active || f.OutRange.active);
+		f.InRange.active = f.OutRange.active = true;
+		Assert.NotEqual(f.InRange.renderer.isVisible, f.OutRange.renderer.isVisible);
+
+		Engine.Load(6);	// a later load reuses the distance without a new search
+		f = Camera.main.GetComponent<ObjectInRange>();
+		Assert.False(f.enabled);
+		Assert.Equal(z, f.transform.position.z);
+	}
 }
