@@ -214,7 +214,6 @@ public void SetGameAfterLoad () {
         if (Global.actualPlayer >= Global.amountOfPlayer-1) {
             if (Global.actualPlattform == 8 || MenuGameVars.oDemo && Global.actualPlattform >= 4) {
                 Global.action=200;
-                CheckEndSet();
                 return;
             }
             else InitNewPlattform();
@@ -244,7 +243,7 @@ public void SetGameAfterLoad () {
 	
     GetComponent<GotoTransform>().Reset();
     
-    transform.position = Plattform[Global.actualPlattform-1].transform.position;
+    transform.position = Plattform[Global.actualPlattform].transform.position;
     
     float newHeight;
     
@@ -257,7 +256,6 @@ public void SetGameAfterLoad () {
     GetComponent<GotoTransform>().GotoHere = Plattform[Global.actualPlattform].transform;
     GetComponent<GotoTransform>().AimtoHere = Aimto[AimSet[Global.actualPlattform-1]+Global.discSet-1].transform;
     
-    transform.position = Plattform[Global.actualPlattform].transform.position;
     Quaternion newRotation = transform.rotation;
     newRotation.x=Plattform[Global.actualPlattform].transform.rotation.x;
     transform.rotation = newRotation;
@@ -743,7 +741,6 @@ public void CheckNewDiscOrPlattform() {
                 if (Global.actualPlattform == 8 || MenuGameVars.oDemo && Global.actualPlattform >= 4) {
                     if (Global.actualPlayer == Global.amountOfPlayer-1) {
 	                    Global.action=200;
-	                    CheckEndSet();
                         return;
                     }
                 }
