@@ -86,7 +86,7 @@ public class Global : MonoBehaviour
 	[System.NonSerialized]
 	public static int[] stationStartDisc = {0, 4, 8, 10, 12, 14, 18, 22};
 
-	// Id 0 is the human, ids 1-24 the opponents with
+	// Id 0 is the human ("Player" or "Spieler", set by ResetVars), ids 1-24 the opponents with
 	// their hit chance in percent.
 	[System.NonSerialized]
 	public static string[] OppsName = {"Player",
@@ -161,6 +161,8 @@ public class Global : MonoBehaviour
 		finalSound = 0;
 		nextStation = 0;
 		Difficulty = MenuGameVars.iMenuLevel;
+		if (MenuGameVars.iLanguage == 0) OppsName[0] = "Player";
+		else OppsName[0] = "Spieler";
 	}
 
 	/// <summary>
