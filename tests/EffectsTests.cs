@@ -6,16 +6,6 @@ using Xunit;
 // Jobs 17-19: shot and hit effects, scene helpers, the mobile build's touch controls.
 public class EffectsTests : Fresh
 {
-	// behind the registration, as Register.CallGame leaves it
-	static void Gate()
-	{
-		RegisterVars.Checked = true;
-		RegisterVars.RegName = "Name";
-		RegisterVars.ContinueDemo = false;
-		RegisterVars.ResetScreenX = -1;
-		RegisterVars.ResetScreenY = -1;
-	}
-
 	static GameObject Find(string name)
 	{
 		return Engine.Objects.FirstOrDefault(g => g.name == name && Live(g));
@@ -34,7 +24,7 @@ public class EffectsTests : Fresh
 	// the game behind the gate, run until the thrown disc flies
 	static void Throw(bool mobile)
 	{
-		Gate();
+		BehindTheGate();
 		MenuGameVars.isMobile = mobile;
 		Engine.Load(3);
 		while (Global.action != 100) Engine.Frame();
@@ -50,7 +40,7 @@ public class EffectsTests : Fresh
 		ml.rotationY = Mathf.Atan2(d.y, Mathf.Sqrt(d.x * d.x + d.z * d.z)) * Mathf.Rad2Deg;
 		ml.smoothY = 0f;
 		Engine.Frame();
-		Host.Commands.Do("press Fire1", TextWriter.Null);
+		Do("press Fire1");
 		Engine.Run(0.2f);
 	}
 
@@ -204,7 +194,7 @@ public class EffectsTests : Fresh
 	[Fact]
 	public void Job18_SceneHelpers()
 	{
-		Gate();
+		BehindTheGate();
 		Engine.Load(3);
 		Engine.Run(0.3f);
 		Assert.Contains(GUI.Controls, c => c.Kind == "Label" && c.text == "FPS: 50");
@@ -240,7 +230,7 @@ public class EffectsTests : Fresh
 	[Fact]
 	public void SmoothLookAtDampsUpToEndDampingThenLooksStraightAndFadesOut()
 	{
-		Gate();
+		BehindTheGate();
 		Engine.Load(3);
 		GameObject p = Find("Player");
 		p.GetComponent<Player>().enabled = false;
@@ -299,7 +289,7 @@ public class EffectsTests : Fresh
 	[Fact]
 	public void LODQualityShowsAllOnTheDesktopAndByQualityOnAPhone()
 	{
-		Gate();
+		BehindTheGate();
 		Engine.Load(3);
 		Assert.All(new[] { "Level0", "Level1", "Level2", "Level3" }, n => Assert.True(All(n)[0].active));
 		Assert.Equal("house_shadow ground_shadow tree_shadow", string.Join(" ", new[] { "LowHouse", "Ground", "TreeRight" }.Select(n => All(n)[0].renderer.material.name)));
@@ -314,7 +304,7 @@ public class EffectsTests : Fresh
 	[Fact]
 	public void Job19_TouchesWorkTheMenuButtons()
 	{
-		Gate();
+		BehindTheGate();
 		Engine.Load(2);
 		MenuGameVars.isMobile = true;
 		GameObject cam = Camera.main.gameObject;
@@ -343,7 +333,7 @@ public class EffectsTests : Fresh
 		Assert.True(big.renderer.enabled);
 		Touches(TouchPhase.Stationary, ScreenOf(big));
 		Assert.True(big.renderer.enabled);
-		Host.Commands.Do("click 1000 28", TextWriter.Null);	// the pointer comes onto the background
+		Do("click 1000 28");	// the pointer comes onto the background
 		Assert.False(big.renderer.enabled);
 		Touches(TouchPhase.Began, ScreenOf(big));
 		Touches(TouchPhase.Began);
@@ -377,7 +367,7 @@ public class EffectsTests : Fresh
 	[Fact]
 	public void DesktopBuildRemovesTheTouchScripts()
 	{
-		Gate();
+		BehindTheGate();
 		Engine.Load(2);
 		GameObject cam = Camera.main.gameObject;
 		cam.AddComponent<MobileTouch>().myButtons = new GameObject[0];

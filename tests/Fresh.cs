@@ -49,6 +49,31 @@ public abstract class Fresh : IDisposable
 		return c;
 	}
 
+	// Behind the registration, as Register.CallGame leaves it: no key is made or checked.
+	protected static void BehindTheGate()
+	{
+		RegisterVars.Checked = true;
+		RegisterVars.RegName = "Name";
+		RegisterVars.ContinueDemo = false;
+		RegisterVars.ResetScreenX = -1;
+		RegisterVars.ResetScreenY = -1;
+	}
+
+	// Host commands, one a line, as typed on the host's input.
+	protected static void Do(params string[] lines)
+	{
+		foreach (string l in lines)
+			Host.Commands.Do(l, TextWriter.Null);
+	}
+
+	// What the host's screen command prints.
+	protected static string Shown()
+	{
+		StringWriter w = new StringWriter();
+		Host.Commands.Screen(w);
+		return w.ToString();
+	}
+
 	// Restarts the program on the same prefs file, as a new run of the host would.
 	protected void Restart(int scene)
 	{

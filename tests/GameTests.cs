@@ -7,27 +7,15 @@ using Xunit;
 // Jobs 12-16: a round as the shooter, opponents, pause and standings, save and continue, high scores.
 public class GameTests : Fresh
 {
-	static void Do(string s) { Host.Commands.Do(s, TextWriter.Null); }
-	static string Shown() { StringWriter w = new StringWriter(); Host.Commands.Screen(w); return w.ToString(); }
 	static Player P { get { return GameObject.Find("Player").GetComponent<Player>(); } }
 	static void RunTo(Func<bool> f) { for (int i = 0; i < 60000 && !f(); i++) Engine.Frame(); }
 	static int Total(int seat) { return Global.discHitQuality[seat * 26 + 25]; }
 	static int Human() { return Array.IndexOf(Global.reihenfolgeOpps, 0, 0, Global.amountOfPlayer); }
 
-	// behind the registration, as Register.CallGame leaves it
-	static void Full()
-	{
-		RegisterVars.Checked = true;
-		RegisterVars.RegName = "Name";
-		RegisterVars.ContinueDemo = false;
-		RegisterVars.ResetScreenX = -1;
-		RegisterVars.ResetScreenY = -1;
-	}
-
 	// the game scene with the setup as the menu's SaveVars leaves it
 	static void Game(int scene, int players = 0, int skill = 0)
 	{
-		Full();
+		BehindTheGate();
 		MenuGameVars.iMenuScene = scene;
 		MenuGameVars.iMenuPlayers = players;
 		MenuGameVars.iMenuOppSkill = skill;
@@ -65,7 +53,7 @@ public class GameTests : Fresh
 	[Fact]
 	public void Job12_RoundAsShooter()
 	{
-		Full();
+		BehindTheGate();
 		Engine.Load(2);
 		Do("wait 1");
 		Do("click Back");

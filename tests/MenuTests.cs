@@ -8,18 +8,6 @@ public class MenuTests : Fresh, IDisposable
 {
 	static readonly string lang = Environment.GetEnvironmentVariable("LANG");
 
-	static void Do(params string[] lines)
-	{
-		foreach (string l in lines) Host.Commands.Do(l, TextWriter.Null);
-	}
-
-	static string Shown()
-	{
-		StringWriter w = new StringWriter();
-		Host.Commands.Screen(w);
-		return w.ToString();
-	}
-
 	static string Hint() { return GameObject.FindWithTag("HintLine").GetComponent<TextMesh>().text; }
 
 	// the menu button of that number (on any page, shown or not)
@@ -49,13 +37,10 @@ public class MenuTests : Fresh, IDisposable
 		b.OnMouseUp();
 	}
 
-	// behind the registration, as Register.CallGame leaves it
+	// the menu, behind the registration
 	static void Full()
 	{
-		RegisterVars.Checked = true;
-		RegisterVars.RegName = "Name";
-		RegisterVars.ContinueDemo = false;
-		RegisterVars.ResetScreenX = RegisterVars.ResetScreenY = -1;
+		BehindTheGate();
 		Engine.Load(2);
 		Engine.Run(0.1f);
 	}

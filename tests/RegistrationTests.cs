@@ -18,7 +18,6 @@ public class RegistrationTests : Fresh, IDisposable
 		Dispose();
 	}
 
-	static void Do(string line) { Host.Commands.Do(line, TextWriter.Null); }
 
 	static bool Shows(string text) { return GUI.Controls.Exists(d => d.text.StartsWith(text)); }
 
@@ -304,11 +303,7 @@ public class RegistrationTests : Fresh, IDisposable
 	[Fact]
 	public void Job4_StartButtonAfterThreeSeconds_LoadingPageLoadsTheGame()
 	{
-		RegisterVars.Checked = true;
-		RegisterVars.RegName = "Name";
-		RegisterVars.ContinueDemo = false;
-		RegisterVars.ResetScreenX = -1;
-		RegisterVars.ResetScreenY = -1;
+		BehindTheGate();
 		Engine.Load(1);
 		Engine.Run(2.9f);
 		Assert.False(Shows("Hier klicken"));
