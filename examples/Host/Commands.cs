@@ -32,7 +32,7 @@ namespace Host
 					else Click(arg, output);
 					break;
 				case "type":
-					GUI.Type(arg.Replace("\\b", "\b"));
+					GUI.Type(arg);
 					Frames(2);
 					break;
 				case "key":
