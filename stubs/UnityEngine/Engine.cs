@@ -5,7 +5,7 @@
 //   declared on a type of this assembly. Put the start state of your statics there.
 // - Engine.Frame() calls the hooks Input.BeginFrame(), GUI.BeginFrame(), Physics.Step(float) and Input.EndFrame()
 //   (static, public or not; looked up by type name once, skipped when absent); the order is in Frame() below.
-// - GameObject.IsLive(go) (internal) tells whether an object's scripts run; Engine.Objects lists the scene's objects.
+// - GameObject.IsLive(go) (internal) tells whether an object's scripts run (its own active flag); Engine.Objects lists the scene's objects.
 // - Engine.LogError(message) writes "[error] message" to stderr, as the engine's console does.
 // - See Component.cs for Instantiate's copy hook (OnCopied) and coroutine waits (IWait).
 using System;
@@ -160,12 +160,7 @@ namespace UnityEngine
 			all.Add(go);
 		}
 
-		static bool InPrefab(GameObject g)
-		{
-			Transform t = g.transform;
-			while (!ReferenceEquals(t.parent, null)) t = t.parent;
-			return t.go.prefab;
-		}
+		static bool InPrefab(GameObject g) { return g.transform.root.go.prefab; }
 
 		// ---- lifecycle ----
 

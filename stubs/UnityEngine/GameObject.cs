@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (3.x-era API): game objects (components, active flag, tags, messages, lookups).
-// `active` is the object's own flag; its scripts run only while it and all its parents are active (IsLive).
+// `active` is the object's own flag, as in this engine version: its scripts run while it is set, whatever its parents' (IsLive).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -31,11 +31,11 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public string tag { get { return tagName; } set { tagName = value ?? "Untagged"; } }
 
-		// the object's own flag (as in this engine version); see IsLive for whether its scripts run
+		// the object's own flag: a child keeps its own under an inactive parent (SetActiveRecursively sets them all)
 		public bool active
 		{
 			get { return act; }
-			set { if (act == value) return; act = value; Engine.Refresh(this, true); }
+			set { if (act == value) return; act = value; Engine.Refresh(this, false); }
 		}
 		public void SetActiveRecursively(bool state)
 		{
@@ -48,15 +48,10 @@ namespace UnityEngine
 			foreach (Transform k in t.kids) SetFlag(k, state);
 		}
 
-		// not destroyed, active, every parent active, and not part of a prefab asset
+		// not destroyed, active, and not part of a prefab asset
 		internal static bool IsLive(GameObject go)
 		{
-			for (GameObject g = go; ;) {
-				if (ReferenceEquals(g, null) || g.destroyed || !g.act) return false;
-				Transform p = g.tr.parent;
-				if (ReferenceEquals(p, null)) return !g.prefab;
-				g = p.go;
-			}
+			return !ReferenceEquals(go, null) && !go.destroyed && go.act && !go.tr.root.go.prefab;
 		}
 
 		public Component AddComponent(Type componentType)
@@ -96,18 +91,17 @@ namespace UnityEngine
 			foreach (Component c in components) if (c is T t) l.Add(t);
 			return l.ToArray();
 		}
-		// this object's and its active children's (depth first, skipping inactive branches)
+		// those of this object and its children (depth first) that are active
 		public T[] GetComponentsInChildren<T>() where T : Component
 		{
 			List<T> l = new List<T>();
-			Collect(tr, l, true);
+			Collect(tr, l);
 			return l.ToArray();
 		}
-		static void Collect<T>(Transform t, List<T> l, bool root) where T : Component
+		static void Collect<T>(Transform t, List<T> l) where T : Component
 		{
-			if (!root && !t.go.act) return;
-			foreach (Component c in t.go.components) if (c is T x) l.Add(x);
-			foreach (Transform k in t.kids) Collect(k, l, false);
+			if (t.go.act) foreach (Component c in t.go.components) if (c is T x) l.Add(x);
+			foreach (Transform k in t.kids) Collect(k, l);
 		}
 
 		// calls the method of that name (public or not; no parameter, or one taking the value) on each component that has it

@@ -93,7 +93,7 @@ namespace UnityEngine
 
 		public static void ResetState() { gravity = new Vector3(0f, -9.81f, 0f); }
 
-		// the components of type T on live objects (active with all parents, not destroyed, not prefabs)
+		// the components of type T on live objects (active, not destroyed, not prefabs)
 		internal static IEnumerable<T> Live<T>() where T : Component
 		{
 			foreach (GameObject go in Engine.Objects) {
