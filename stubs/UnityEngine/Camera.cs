@@ -37,7 +37,6 @@ namespace UnityEngine
 			}
 			set { aspectSet = value; }
 		}
-		public void ResetAspect() { aspectSet = -1f; }
 
 		// from fov (or orthographicSize), aspect, near and far in the OpenGL convention; a set value is kept
 		public Matrix4x4 projectionMatrix
@@ -51,7 +50,6 @@ namespace UnityEngine
 			}
 			set { projSetValue = value; projSet = true; }
 		}
-		public void ResetProjectionMatrix() { projSet = false; }
 
 		// world -> camera space: the inverse of the transform's pose, with z flipped (the camera looks down -z)
 		public Matrix4x4 worldToCameraMatrix

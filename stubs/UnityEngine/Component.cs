@@ -10,17 +10,12 @@
 // - Lifecycle methods (Awake, OnEnable, Start, FixedUpdate, Update, LateUpdate, OnPreCull, OnGUI, OnDisable,
 //   OnDestroy, OnApplicationQuit) are found by name on any component class (parameterless, public or not), so
 //   engine classes must not declare parameterless methods with those names unless they mean them.
-// - A yielded object that implements IWait resumes its coroutine once KeepWaiting is false; an object with a
-//   public bool property isDone (WWW) resumes once that is true.
 using System;
 using System.Collections;
 
 namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
-	// something a coroutine can yield: it resumes in the first frame where KeepWaiting is false
-	public interface IWait { bool KeepWaiting { get; } }
 
 	public class Component : Object
 	{
@@ -43,20 +38,14 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
 		public Component GetComponent(string type) { return go.GetComponent(type); }
-		public Component[] GetComponents(Type type) { return go.GetComponents(type); }
-		public T[] GetComponents<T>() where T : Component { return go.GetComponents<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return go.GetComponentsInChildren<T>(); }
 
-		public void SendMessage(string methodName) { go.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
 
 		// the shortcuts: the component of that type on the same object, or null
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 	}
 
@@ -77,25 +66,15 @@ namespace UnityEngine
 		// runs the routine to its first yield now; the engine resumes it after Update (see Engine.Frame)
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 	}
 
-	// a running coroutine; yielding it waits until it has ended
+	// a running coroutine
 	public sealed class Coroutine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal bool done;
-		internal object wait;		// what it yielded last
-		internal int yieldFrame;	// frame of that yield: it resumes in a later frame
-		internal double resumeAt;	// game time, for WaitForSeconds
+		internal int yieldFrame;	// frame of its last yield: it goes on in a later frame
 		internal Coroutine() { }
-	}
-
-	// yielded: the coroutine resumes once that many seconds of game time have passed
-	public sealed class WaitForSeconds
-	{
-		internal readonly float seconds;
-		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 }

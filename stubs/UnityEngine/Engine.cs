@@ -7,7 +7,7 @@
 //   (static, public or not; looked up by type name once, skipped when absent); the order is in Frame() below.
 // - GameObject.IsLive(go) (internal) tells whether an object's scripts run (its own active flag); Engine.Objects lists the scene's objects.
 // - Engine.LogError(message) writes "[error] message" to stderr, as the engine's console does.
-// - See Component.cs for Instantiate's copy hook (OnCopied) and coroutine waits (IWait).
+// - See Component.cs for Instantiate's copy hook (OnCopied).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -260,7 +260,7 @@ namespace UnityEngine
 		const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
 		// the parameterless instance method of that name, public or not, on the class or a base class
-		static MethodInfo Lookup(Type type, string name)
+		internal static MethodInfo Lookup(Type type, string name)
 		{
 			MethodInfo m;
 			if (methods.TryGetValue((type, name), out m)) return m;
@@ -270,31 +270,6 @@ namespace UnityEngine
 			}
 			methods[(type, name)] = m;
 			return m;
-		}
-
-		// for SendMessage: a method taking the value (when one is given and fits), else a parameterless one,
-		// else one taking a single parameter (it gets the value, or its type's default)
-		static readonly Dictionary<(Type, string, Type, bool), MethodInfo> messages = new Dictionary<(Type, string, Type, bool), MethodInfo>();
-		internal static MethodInfo FindMessage(Type type, string name, object value, bool hasValue)
-		{
-			var key = (type, name, value?.GetType(), hasValue);
-			MethodInfo found;
-			if (!messages.TryGetValue(key, out found)) messages[key] = found = FindMessageUncached(type, name, value, hasValue);
-			return found;
-		}
-		static MethodInfo FindMessageUncached(Type type, string name, object value, bool hasValue)
-		{
-			MethodInfo none = null, one = null;
-			for (Type t = type; t != null && t != typeof(Object); t = t.BaseType) {
-				foreach (MethodInfo m in t.GetMethods(Members)) {
-					if (m.Name != name || m.IsGenericMethodDefinition) continue;
-					ParameterInfo[] p = m.GetParameters();
-					if (p.Length == 0) { if (none == null) none = m; }
-					else if (p.Length == 1 && one == null && (value == null ? !p[0].ParameterType.IsValueType || !hasValue : p[0].ParameterType.IsInstanceOfType(value)))
-						one = m;
-				}
-			}
-			return hasValue && value != null ? one ?? none : none ?? one;
 		}
 
 		static void CallByName(Component c, string method)
@@ -386,7 +361,7 @@ namespace UnityEngine
 
 		// ---- Instantiate ----
 
-		internal static Object Copy(Object original, bool place, Vector3 position, Quaternion rotation)
+		internal static Object Copy(Object original, Vector3 position, Quaternion rotation)
 		{
 			if (original == null) throw new ArgumentException("The thing you want to instantiate is null.");
 			GameObject src = original as GameObject ?? (original as Component)?.gameObject;
@@ -404,10 +379,9 @@ namespace UnityEngine
 			try {
 				root = CopyTree(src, null, map, made, copies);
 				root.name = src.name + "(Clone)";
-				Transform st = src.transform;
-				root.transform.localPosition = place ? position : st.position;
-				root.transform.localRotation = place ? rotation : st.rotation;
-				root.transform.localScale = st.localScale;
+				root.transform.localPosition = position;
+				root.transform.localRotation = rotation;
+				root.transform.localScale = src.transform.localScale;
 				foreach (Component c in copies) RemapFields(c, map);
 				foreach (Component c in copies) {
 					try { c.OnCopied(); }
@@ -500,16 +474,14 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines) if (ReferenceEquals(c.owner.go, g)) c.done = true;
 		}
 
-		// runs the routine to its next yield and notes what it waits for
+		// runs the routine to its next yield (whatever it yields, it goes on in a later frame)
 		static void Step(Coroutine co)
 		{
 			bool more;
 			try { more = co.routine.MoveNext(); }
 			catch (Exception e) { LogException(co.owner.GetType().Name + "." + RoutineName(co.routine), e); more = false; }
 			if (!more) { co.done = true; return; }
-			co.wait = co.routine.Current;
 			co.yieldFrame = Time.frameCount;
-			if (co.wait is WaitForSeconds w) co.resumeAt = Time.now + w.seconds;
 		}
 		static string RoutineName(IEnumerator r)
 		{
@@ -518,31 +490,15 @@ namespace UnityEngine
 			return a >= 0 && b > a ? n.Substring(a + 1, b - a - 1) : n;
 		}
 
-		// after Update: every coroutine whose wait is over (those of destroyed or inactive objects stop)
+		// after Update: every coroutine that yielded in an earlier frame goes on (those of destroyed or inactive objects stop)
 		static void RunCoroutines()
 		{
 			foreach (Coroutine co in coroutines.ToArray()) {
 				if (co.done) continue;
 				if (co.owner.destroyed || !GameObject.IsLive(co.owner.go)) { co.done = true; continue; }
-				bool ready;
-				try { ready = Ready(co); }
-				catch (Exception e) { LogException(co.owner.GetType().Name + "." + RoutineName(co.routine), e); co.done = true; continue; }
-				if (ready) Step(co);
+				if (Time.frameCount > co.yieldFrame) Step(co);
 			}
 			coroutines.RemoveAll(c => c.done);
-		}
-
-		static bool Ready(Coroutine co)
-		{
-			if (Time.frameCount <= co.yieldFrame) return false;
-			object w = co.wait;
-			if (w == null) return true;
-			if (w is WaitForSeconds) return Time.now >= co.resumeAt - 1e-5;
-			if (w is Coroutine c) return c.done;
-			if (w is IWait iw) return !iw.KeepWaiting;
-			PropertyInfo p = w.GetType().GetProperty("isDone", BindingFlags.Instance | BindingFlags.Public);
-			if (p != null && p.PropertyType == typeof(bool)) return (bool)p.GetValue(w);
-			return true;
 		}
 	}
 }

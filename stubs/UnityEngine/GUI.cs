@@ -5,10 +5,8 @@ namespace UnityEngine
 {
 	public class GUIStyle
 	{
-		public string name = "";
 		public int fontSize;
 		public GUIStyle() { }
-		public GUIStyle(GUIStyle other) { if (other != null) { name = other.name; fontSize = other.fontSize; } }
 	}
 
 	public static class GUI
@@ -63,7 +61,6 @@ namespace UnityEngine
 		}
 
 		public static void Box(Rect position, string text) { Record("Box", position, text); }
-		public static void Box(Rect position, string text, GUIStyle style) { Record("Box", position, text); }
 		public static void Label(Rect position, string text) { Record("Label", position, text); }
 		public static void Label(Rect position, string text, GUIStyle style) { Record("Label", position, text); }
 		public static bool Button(Rect position, string text) { return Button(position, text, null); }
@@ -72,9 +69,7 @@ namespace UnityEngine
 			Record("Button", position, text);
 			return Take(position);
 		}
-		public static string TextField(Rect position, string text) { return TextField(position, text, -1, null); }
 		public static string TextField(Rect position, string text, GUIStyle style) { return TextField(position, text, -1, style); }
-		public static string TextField(Rect position, string text, int maxLength) { return TextField(position, text, maxLength, null); }
 		public static string TextField(Rect position, string text, int maxLength, GUIStyle style)
 		{
 			int me = field++;

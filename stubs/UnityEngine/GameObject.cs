@@ -16,7 +16,6 @@ namespace UnityEngine
 		string tagName = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] components)
 		{
 			this.name = name;
@@ -85,12 +84,6 @@ namespace UnityEngine
 			foreach (Component c in components) if (type.IsInstanceOfType(c)) l.Add(c);
 			return l.ToArray();
 		}
-		public T[] GetComponents<T>() where T : Component
-		{
-			List<T> l = new List<T>();
-			foreach (Component c in components) if (c is T t) l.Add(t);
-			return l.ToArray();
-		}
 		// those of this object and its children (depth first) that are active
 		public T[] GetComponentsInChildren<T>() where T : Component
 		{
@@ -104,25 +97,17 @@ namespace UnityEngine
 			foreach (Transform k in t.kids) Collect(k, l);
 		}
 
-		// calls the method of that name (public or not; no parameter, or one taking the value) on each component that has it
-		public void SendMessage(string methodName) { Send(methodName, null, false, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { Send(methodName, value, true, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { Send(methodName, null, false, options); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { Send(methodName, value, true, options); }
-		void Send(string methodName, object value, bool hasValue, SendMessageOptions options)
+		// calls the parameterless method of that name (public or not) on each component that has it
+		public void SendMessage(string methodName) { SendMessage(methodName, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName, SendMessageOptions options)
 		{
 			bool received = false;
 			foreach (Component c in components.ToArray()) {
 				if (c.destroyed) continue;
-				MethodInfo m = Engine.FindMessage(c.GetType(), methodName, value, hasValue);
+				MethodInfo m = Engine.Lookup(c.GetType(), methodName);
 				if (m == null) continue;
 				received = true;
-				object[] args = null;
-				if (m.GetParameters().Length == 1) {
-					Type pt = m.GetParameters()[0].ParameterType;
-					args = new object[] { value == null && pt.IsValueType ? Activator.CreateInstance(pt) : value };
-				}
-				Engine.Call(c, m, args);
+				Engine.Call(c, m, null);
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Engine.LogError("SendMessage " + methodName + " has no receiver!");
@@ -156,9 +141,7 @@ namespace UnityEngine
 
 		// the shortcuts: the component of that type on this object, or null
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 	}
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch
 	{
@@ -17,7 +17,6 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None, Backspace, Tab, Return, Escape, Space, UpArrow, DownArrow, RightArrow, LeftArrow }
 
 	public static class Input
 	{
@@ -54,32 +53,15 @@ namespace UnityEngine
 			GUI.EndFrame();
 		}
 
-		public static bool GetButton(string name) { return held.Contains(name); }
 		public static bool GetButtonDown(string name) { return held.Contains(name) && !heldBefore.Contains(name); }
 		public static bool GetButtonUp(string name) { return !held.Contains(name) && heldBefore.Contains(name); }
 		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0f; }
 
-		public static bool GetKey(string name) { return keys.Contains(Norm(name)); }
-		public static bool GetKeyDown(string name) { return keys.Contains(Norm(name)); }
 		public static bool GetKeyUp(string name) { return keys.Contains(Norm(name)); }
-		public static bool GetKey(KeyCode key) { return GetKey(Name(key)); }
-		public static bool GetKeyDown(KeyCode key) { return GetKeyDown(Name(key)); }
-		public static bool GetKeyUp(KeyCode key) { return GetKeyUp(Name(key)); }
 
 		public static int touchCount { get { return touches.Length; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
 
 		static string Norm(string name) { return (name ?? "").Trim().ToLowerInvariant(); }
-		// the key's name as the string forms use it
-		static string Name(KeyCode k)
-		{
-			switch (k) {
-				case KeyCode.UpArrow: return "up";
-				case KeyCode.DownArrow: return "down";
-				case KeyCode.RightArrow: return "right";
-				case KeyCode.LeftArrow: return "left";
-			}
-			return k.ToString().ToLowerInvariant();
-		}
 	}
 }

@@ -33,11 +33,7 @@ namespace UnityEngine
 		// a copy of the GameObject (with children and components) at that place; for a component, the copy's component
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			return Engine.Copy(original, true, position, rotation);
-		}
-		public static Object Instantiate(Object original)
-		{
-			return Engine.Copy(original, false, Vector3.zero, Quaternion.identity);
+			return Engine.Copy(original, position, rotation);
 		}
 	}
 }

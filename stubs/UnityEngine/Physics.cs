@@ -8,7 +8,6 @@ namespace UnityEngine
 		public Collider collider;
 		public Vector3 point;
 		public float distance;
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
 	public class Collider : Component
@@ -55,8 +54,6 @@ namespace UnityEngine
 		Vector3 force, torque;						// world, applied at the next physics step
 		protected internal override void OnCopied() { force = torque = Vector3.zero; }
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public void AddForce(Vector3 f) { force = force + f; }
-		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
 		public void AddRelativeForce(Vector3 f) { force = force + transform.rotation * f; }
 		public void AddRelativeForce(float x, float y, float z) { AddRelativeForce(new Vector3(x, y, z)); }
 		public void AddRelativeTorque(Vector3 t) { torque = torque + transform.rotation * t; }
@@ -114,7 +111,6 @@ namespace UnityEngine
 			if (len <= 0f) { hit = new RaycastHit(); return false; }
 			return Cast(start, (end - start) * (1f / len), len, out hit);
 		}
-		public static bool Linecast(Vector3 start, Vector3 end) { RaycastHit h; return Linecast(start, end, out h); }
 		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, Mathf.Infinity); }
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance)
 		{

@@ -79,6 +79,5 @@ namespace UnityEngine
 
 		public static bool HasKey(string key) { return D.ContainsKey(key ?? ""); }
 		public static void DeleteKey(string key) { if (D.Remove(key ?? "")) Save(); }
-		public static void DeleteAll() { D.Clear(); Save(); }
 	}
 }

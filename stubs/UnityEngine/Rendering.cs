@@ -5,7 +5,6 @@ namespace UnityEngine
 {
 	public class Texture : Object
 	{
-		public Texture() { }
 		public Texture(string name) { this.name = name; }
 	}
 
@@ -32,8 +31,6 @@ namespace UnityEngine
 		Material mat;
 		bool own;	// mat is this renderer's own copy
 		protected internal override void OnCopied() { own = false; }	// a copy makes its own copy too
-		// the assigned material, shared with whoever else uses it
-		public Material sharedMaterial { get { return mat; } set { mat = value; own = false; } }
 		// this renderer's own copy of the assigned material (made on first use), so tinting it tints nothing else
 		public Material material
 		{
@@ -60,7 +57,6 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		public string text = "";
-		public TextAsset() { }
 		public TextAsset(string text) { this.text = text; }
 	}
 
@@ -85,21 +81,16 @@ namespace UnityEngine
 		public Material material { get { if (mat == null) mat = new Material(); return mat; } set { mat = value; } }
 	}
 
-	public class ParticleEmitter : Component
-	{
-		public bool emit = true;
-	}
+	public class ParticleEmitter : Component { }
 
 	public class Animation : Behaviour
 	{
-		public string clip = "";			// default clip name for Play()
 		public float length = 0.5f;			// how long a clip plays, in game seconds
 		public Dictionary<string, float> clipLengths = new Dictionary<string, float>();	// per clip, if the host knows
 		public List<string> Played = new List<string>();
 		string playing; float until;
 		protected internal override void OnCopied() { Played = new List<string>(); playing = null; }
 
-		public bool Play() { return Play(clip); }
 		public bool Play(string name)
 		{
 			float l;
@@ -109,7 +100,5 @@ namespace UnityEngine
 		}
 		public bool IsPlaying(string name) { return isPlaying && playing == name; }
 		public bool isPlaying { get { return playing != null && Time.time < until; } }
-		public void Stop() { playing = null; }
-		public void Stop(string name) { if (playing == name) playing = null; }
 	}
 }

@@ -12,7 +12,6 @@ namespace UnityEngine
 	public static class QualitySettings
 	{
 		static int level = 3;
-		public static void SetQualityLevel(int index) { SetQualityLevel(index, true); }
 		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = index; }
 		public static int GetQualityLevel() { return level; }
 		public static void ResetState() { level = 3; }

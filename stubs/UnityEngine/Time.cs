@@ -4,7 +4,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		internal const float FrameSeconds = 0.02f;
-		internal static double now, real;		// sums kept in double, handed out as float
+		internal static double now;		// the sum kept in double, handed out as float
 		static float scale = 1f, delta, fixedDelta = 0.02f;
 		static int frames;
 
@@ -14,20 +14,18 @@ namespace UnityEngine
 		public static float timeScale { get { return scale; } set { scale = value < 0f ? 0f : value; } }
 		public static float fixedDeltaTime { get { return fixedDelta; } set { fixedDelta = value; } }
 		public static int frameCount { get { return frames; } }
-		public static float realtimeSinceStartup { get { return (float)real; } }
 
 		internal static void NextFrame()
 		{
 			frames++;
 			delta = FrameSeconds * scale;
 			now += delta;
-			real += FrameSeconds;
 		}
 		internal static void SetDelta(float d) { delta = d; }
 
 		internal static void ResetState()
 		{
-			now = 0.0; real = 0.0; scale = 1f; delta = 0f; fixedDelta = 0.02f; frames = 0;
+			now = 0.0; scale = 1f; delta = 0f; fixedDelta = 0.02f; frames = 0;
 		}
 	}
 }

@@ -7,8 +7,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	// yielded by a coroutine, it waits until the download is done
-	public class WWW : IWait
+	public class WWW
 	{
 		static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 		readonly string address;
@@ -43,7 +42,6 @@ namespace UnityEngine
 		}
 
 		public bool isDone { get { return done; } }
-		bool IWait.KeepWaiting { get { return !done; } }
 		// null until done, then null on success or the reason it failed
 		public string error { get { return done ? err : null; } }
 		public string text
