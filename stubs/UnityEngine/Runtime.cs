@@ -6,23 +6,13 @@ namespace Boo.Lang.Runtime
 {
 	public static class RuntimeServices
 	{
-		// null and false are false, numbers their non-zero test, an engine object its own truth, anything else true
+		// null and false are false, numbers their non-zero test, anything else true
 		public static bool ToBool(object value)
 		{
 			if (value == null) return false;
 			if (value is bool b) return b;
-			if (value is UnityEngine.Object o) return o;
-			if (value is IConvertible c) {
-				switch (c.GetTypeCode()) {
-					case TypeCode.Byte: case TypeCode.SByte: case TypeCode.Int16: case TypeCode.UInt16:
-					case TypeCode.Int32: case TypeCode.UInt32: case TypeCode.Int64: case TypeCode.UInt64:
-						return c.ToDecimal(CultureInfo.InvariantCulture) != 0m;
-					case TypeCode.Single: case TypeCode.Double: case TypeCode.Decimal:
-						return c.ToDouble(CultureInfo.InvariantCulture) != 0.0;
-					case TypeCode.Char:
-						return (char)value != '\0';
-				}
-			}
+			if (value is IConvertible c && c.GetTypeCode() >= TypeCode.SByte && c.GetTypeCode() <= TypeCode.Decimal)
+				return c.ToDouble(CultureInfo.InvariantCulture) != 0.0;
 			return true;
 		}
 	}
