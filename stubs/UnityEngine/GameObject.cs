@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (3.x-era API): game objects (components, active flag, tags, messages, lookups).
-// `active` is the object's own flag; its scripts run only while it and all its parents are active (IsLive).
+// `active` is the object's own flag, as in this engine version: its scripts run while it is set, whatever its parents' (IsLive).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -16,7 +16,6 @@ namespace UnityEngine
 		string tagName = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] components)
 		{
 			this.name = name;
@@ -31,11 +30,11 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public string tag { get { return tagName; } set { tagName = value ?? "Untagged"; } }
 
-		// the object's own flag (as in this engine version); see IsLive for whether its scripts run
+		// the object's own flag: a child keeps its own under an inactive parent (SetActiveRecursively sets them all)
 		public bool active
 		{
 			get { return act; }
-			set { if (act == value) return; act = value; Engine.Refresh(this, true); }
+			set { if (act == value) return; act = value; Engine.Refresh(this, false); }
 		}
 		public void SetActiveRecursively(bool state)
 		{
@@ -48,15 +47,10 @@ namespace UnityEngine
 			foreach (Transform k in t.kids) SetFlag(k, state);
 		}
 
-		// not destroyed, active, every parent active, and not part of a prefab asset
+		// not destroyed, active, and not part of a prefab asset
 		internal static bool IsLive(GameObject go)
 		{
-			for (GameObject g = go; ;) {
-				if (ReferenceEquals(g, null) || g.destroyed || !g.act) return false;
-				Transform p = g.tr.parent;
-				if (ReferenceEquals(p, null)) return !g.prefab;
-				g = p.go;
-			}
+			return !ReferenceEquals(go, null) && !go.destroyed && go.act && !go.tr.root.go.prefab;
 		}
 
 		public Component AddComponent(Type componentType)
@@ -90,45 +84,30 @@ namespace UnityEngine
 			foreach (Component c in components) if (type.IsInstanceOfType(c)) l.Add(c);
 			return l.ToArray();
 		}
-		public T[] GetComponents<T>() where T : Component
-		{
-			List<T> l = new List<T>();
-			foreach (Component c in components) if (c is T t) l.Add(t);
-			return l.ToArray();
-		}
-		// this object's and its active children's (depth first, skipping inactive branches)
+		// those of this object and its children (depth first) that are active
 		public T[] GetComponentsInChildren<T>() where T : Component
 		{
 			List<T> l = new List<T>();
-			Collect(tr, l, true);
+			Collect(tr, l);
 			return l.ToArray();
 		}
-		static void Collect<T>(Transform t, List<T> l, bool root) where T : Component
+		static void Collect<T>(Transform t, List<T> l) where T : Component
 		{
-			if (!root && !t.go.act) return;
-			foreach (Component c in t.go.components) if (c is T x) l.Add(x);
-			foreach (Transform k in t.kids) Collect(k, l, false);
+			if (t.go.act) foreach (Component c in t.go.components) if (c is T x) l.Add(x);
+			foreach (Transform k in t.kids) Collect(k, l);
 		}
 
-		// calls the method of that name (public or not; no parameter, or one taking the value) on each component that has it
-		public void SendMessage(string methodName) { Send(methodName, null, false, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { Send(methodName, value, true, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { Send(methodName, null, false, options); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { Send(methodName, value, true, options); }
-		void Send(string methodName, object value, bool hasValue, SendMessageOptions options)
+		// calls the parameterless method of that name (public or not) on each component that has it
+		public void SendMessage(string methodName) { SendMessage(methodName, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName, SendMessageOptions options)
 		{
 			bool received = false;
 			foreach (Component c in components.ToArray()) {
 				if (c.destroyed) continue;
-				MethodInfo m = Engine.FindMessage(c.GetType(), methodName, value, hasValue);
+				MethodInfo m = Engine.Lookup(c.GetType(), methodName);
 				if (m == null) continue;
 				received = true;
-				object[] args = null;
-				if (m.GetParameters().Length == 1) {
-					Type pt = m.GetParameters()[0].ParameterType;
-					args = new object[] { value == null && pt.IsValueType ? Activator.CreateInstance(pt) : value };
-				}
-				Engine.Call(c, m, args);
+				Engine.Call(c, m, null);
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Engine.LogError("SendMessage " + methodName + " has no receiver!");
@@ -162,9 +141,7 @@ namespace UnityEngine
 
 		// the shortcuts: the component of that type on this object, or null
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 	}
 }
