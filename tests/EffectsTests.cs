@@ -8,13 +8,7 @@ public class EffectsTests : Fresh
 {
 	static GameObject Find(string name)
 	{
-		return Engine.Objects.FirstOrDefault(g => g.name == name && Live(g));
-	}
-
-	static bool Live(GameObject g)
-	{
-		for (Transform t = g.transform; t != null; t = t.parent) if (!t.gameObject.active) return false;
-		return true;
+		return Engine.Objects.FirstOrDefault(g => g.name == name && g.active);
 	}
 
 	static GameObject[] All(string name) { return Engine.Objects.Where(g => g.name == name).ToArray(); }
@@ -338,7 +332,7 @@ public class EffectsTests : Fresh
 		Touches(TouchPhase.Began, ScreenOf(big));
 		Touches(TouchPhase.Began);
 		Assert.False(big.renderer.enabled);
-		Tap(Engine.Objects.First(g => g.name == "Button98" && Live(g) && Label(g) == "Apply"));
+		Tap(Engine.Objects.First(g => g.name == "Button98" && g.active && Label(g) == "Apply"));
 		Assert.Equal(3, QualitySettings.GetQualityLevel());	// the phone's level for 4
 	}
 

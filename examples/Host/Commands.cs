@@ -202,13 +202,10 @@ namespace Host
 			for (int i = 0; i < n && !Engine.HasQuit; i++) Engine.Frame();
 		}
 
-		// active with all its parents, and not destroyed
+		// active (its own flag, as in this engine version) and not destroyed
 		static bool Live(GameObject g)
 		{
-			if (g == null) return false;
-			for (Transform t = g.transform; t != null; t = t.parent)
-				if (!t.gameObject.active) return false;
-			return true;
+			return g != null && g.active;
 		}
 
 		// pass 0: equal, 1: starts with, 2: contains
