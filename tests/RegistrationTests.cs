@@ -110,7 +110,7 @@ public class RegistrationTests : Fresh, IDisposable
 	[Fact]
 	public void RegisterExpiredShowsTimeIsOver_ContactAndHomepageOpenTheirAddressesAndQuit()
 	{
-		foreach (string button in new[] { "Contact Valleria", "Visit homepage", "End program" })
+		foreach (string button in new[] { "Contact", "Visit homepage", "End program" })
 		{
 			LoadExpired();
 			Assert.True(Shows("Time is Over"));
@@ -123,7 +123,8 @@ public class RegistrationTests : Fresh, IDisposable
 		Environment.SetEnvironmentVariable("LANG", "de_DE.UTF-8");
 		LoadExpired();
 		Assert.True(Shows("Zeit ist vorrüber!"));
-		Do("click Valleria kontaktieren");
+		Rect contact = GUI.Controls.Find(d => d.Kind == "Button").rect;	// the first button: contact
+		Do("click " + (contact.x + contact.width / 2) + " " + (contact.y + contact.height / 2));
 		Assert.Equal("http://www.maker.example/html/contactd.html", Application.OpenedURLs[2]);
 	}
 
