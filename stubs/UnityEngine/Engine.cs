@@ -3,8 +3,6 @@
 // Conventions for the other stand-in files:
 // - Engine.Reset() calls, by reflection, every static parameterless method named `ResetState` (public or not)
 //   declared on a type of this assembly. Put the start state of your statics there.
-// - Engine.Frame() calls the hooks Input.BeginFrame(), GUI.BeginFrame(), Physics.Step(float) and Input.EndFrame()
-//   (static, public or not; looked up by type name once, skipped when absent); the order is in Frame() below.
 // - GameObject.IsLive(go) (internal) tells whether an object's scripts run (its own active flag); Engine.Objects lists the scene's objects.
 // - Engine.LogError(message) writes "[error] message" to stderr, as the engine's console does.
 // - See Component.cs for Instantiate's copy hook (OnCopied).
@@ -56,8 +54,8 @@ namespace UnityEngine
 			Time.NextFrame();
 			float frameDelta = Time.deltaTime;
 			// 2. input and GUI
-			Hook(ref inputBegin, "Input", "BeginFrame");
-			Hook(ref guiBegin, "GUI", "BeginFrame");
+			Input.BeginFrame();
+			GUI.BeginFrame();
 			// 3. Start
 			StartPending();
 			// 4. physics, in steps of fixedDeltaTime of game time
@@ -67,7 +65,7 @@ namespace UnityEngine
 				fixedTime -= step;
 				Time.SetDelta(step);
 				Phase("FixedUpdate", null);
-				Hook(ref physicsStep, "Physics", "Step", step);
+				Physics.Step(step);
 			}
 			Time.SetDelta(frameDelta);
 			StartPending();		// objects made during FixedUpdate start before their first Update
@@ -81,7 +79,8 @@ namespace UnityEngine
 			Phase("OnGUI", null);
 			// 8. end of frame
 			DestroyDue();
-			Hook(ref inputEnd, "Input", "EndFrame");
+			Input.EndFrame();
+			GUI.EndFrame();
 			if (Application.pendingLevel >= 0) {
 				int l = Application.pendingLevel;
 				Application.pendingLevel = -1;
@@ -283,23 +282,6 @@ namespace UnityEngine
 		{
 			try { m.Invoke(c, BindingFlags.DoNotWrapExceptions, null, args, null); }
 			catch (Exception e) { LogException(c.GetType().Name + "." + m.Name, e); }
-		}
-
-		// looked-up hooks of the other stand-in classes (null: not looked up yet; a missing one stays "absent")
-		static MethodInfo inputBegin, guiBegin, physicsStep, inputEnd;
-		static readonly MethodInfo absent = typeof(Engine).GetMethod(nameof(Absent), BindingFlags.Static | BindingFlags.NonPublic);
-		static void Absent() { }
-		static void Hook(ref MethodInfo cache, string type, string method, params object[] args)
-		{
-			if (cache == null) {
-				Type t = typeof(Engine).Assembly.GetType("UnityEngine." + type);
-				Type[] sig = args.Length == 0 ? Type.EmptyTypes : new Type[] { typeof(float) };
-				cache = t != null ? t.GetMethod(method, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic, null, sig, null) : null;
-				if (cache == null) cache = absent;
-			}
-			if (cache == absent) return;
-			try { cache.Invoke(null, BindingFlags.DoNotWrapExceptions, null, args.Length == 0 ? null : args, null); }
-			catch (Exception e) { LogException(type + "." + method, e); }
 		}
 
 		internal static void LogError(string message) { Console.Error.WriteLine("[error] " + message); }

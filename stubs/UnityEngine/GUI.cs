@@ -36,7 +36,7 @@ namespace UnityEngine
 		// host: text typed into the field that has the keyboard, in the next frame ('\b' deletes a character)
 		public static void Type(string text) { typedNext += text ?? ""; }
 
-		public static void BeginFrame()
+		internal static void BeginFrame()
 		{
 			current = new List<Drawn>();
 			clickNow = clickNext; clickAt = clickNextAt; clickNext = false;

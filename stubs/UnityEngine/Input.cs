@@ -41,17 +41,13 @@ namespace UnityEngine
 		// host: the touches on the screen, kept until changed
 		public static void SetTouches(params Touch[] t) { touches = t != null ? (Touch[])t.Clone() : new Touch[0]; }
 
-		public static void BeginFrame()
+		internal static void BeginFrame()
 		{
 			HashSet<string> s = heldBefore; heldBefore = held; held = s; held.Clear(); held.UnionWith(hostHeld);
 			Dictionary<string, float> a = axes; axes = axesNext; axesNext = a; axesNext.Clear();
 			HashSet<string> k = keys; keys = keysNext; keysNext = k; keysNext.Clear();
 		}
-		public static void EndFrame()
-		{
-			axes.Clear(); keys.Clear();
-			GUI.EndFrame();
-		}
+		internal static void EndFrame() { axes.Clear(); keys.Clear(); }
 
 		public static bool GetButtonDown(string name) { return held.Contains(name) && !heldBefore.Contains(name); }
 		public static bool GetButtonUp(string name) { return !held.Contains(name) && heldBefore.Contains(name); }

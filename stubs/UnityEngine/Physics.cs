@@ -100,7 +100,7 @@ namespace UnityEngine
 		}
 
 		// one physics step: every rigid body on a live object
-		public static void Step(float dt)
+		internal static void Step(float dt)
 		{
 			foreach (Rigidbody rb in Live<Rigidbody>()) if (rb != null) rb.Integrate(dt);
 		}
