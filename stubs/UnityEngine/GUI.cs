@@ -33,7 +33,7 @@ namespace UnityEngine
 		}
 		// host: a click at a point in GUI coordinates (pixels, y down), handled in the next frame
 		public static void Click(Vector2 guiPoint) { clickNext = true; clickNextAt = guiPoint; }
-		// host: text typed into the field that has the keyboard, in the next frame ('\b' deletes a character)
+		// host: text typed into the field that has the keyboard, in the next frame
 		public static void Type(string text) { typedNext += text ?? ""; }
 
 		internal static void BeginFrame()
@@ -76,10 +76,7 @@ namespace UnityEngine
 			if (Take(position)) { focus = me; fieldTook = true; }
 			string s = text ?? "";
 			if (focus == me && typed.Length > 0) {
-				foreach (char c in typed) {
-					if (c == '\b') { if (s.Length > 0) s = s.Substring(0, s.Length - 1); }
-					else if (maxLength < 0 || s.Length < maxLength) s += c;
-				}
+				foreach (char c in typed) if (maxLength < 0 || s.Length < maxLength) s += c;
 				typed = "";
 			}
 			Record("TextField", position, s);
