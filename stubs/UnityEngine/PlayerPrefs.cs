@@ -70,12 +70,9 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value ?? ""); }
 
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int defaultValue) { object v; return D.TryGetValue(key ?? "", out v) && v is int ? (int)v : defaultValue; }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { object v; return D.TryGetValue(key ?? "", out v) && v is float ? (float)v : defaultValue; }
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue) { object v; return D.TryGetValue(key ?? "", out v) && v is string ? (string)v : defaultValue; }
+		public static int GetInt(string key) { object v; return D.TryGetValue(key ?? "", out v) && v is int ? (int)v : 0; }
+		public static float GetFloat(string key) { object v; return D.TryGetValue(key ?? "", out v) && v is float ? (float)v : 0f; }
+		public static string GetString(string key) { object v; return D.TryGetValue(key ?? "", out v) && v is string ? (string)v : ""; }
 
 		public static bool HasKey(string key) { return D.ContainsKey(key ?? ""); }
 		public static void DeleteKey(string key) { if (D.Remove(key ?? "")) Save(); }

@@ -32,10 +32,6 @@ namespace UnityEngine
 		{
 			get { return res.Length > 0 ? res[res.Length - 1] : new Resolution(w, h); }
 		}
-		public static void SetResolution(int width, int height, bool full) { SetResolution(width, height, full, 0); }
-		public static void SetResolution(int width, int height, bool full, int preferredRefreshRate)
-		{
-			w = width; h = height; fullScreen = full;
-		}
+		public static void SetResolution(int width, int height, bool full) { w = width; h = height; fullScreen = full; }
 	}
 }
