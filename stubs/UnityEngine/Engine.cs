@@ -379,7 +379,7 @@ namespace UnityEngine
 		static GameObject CopyTree(GameObject src, Transform parent, Dictionary<object, object> map, List<GameObject> made, List<Component> copies)
 		{
 			GameObject g = new GameObject(src.name);
-			g.tag = src.tag; g.layer = src.layer; g.act = src.act;
+			g.tag = src.tag; g.act = src.act;
 			made.Add(g);
 			map[src] = g;
 			map[src.transform] = g.transform;

@@ -14,7 +14,6 @@ namespace UnityEngine
 		internal bool act = true;
 		readonly Transform tr;
 		string tagName = "Untagged";
-		public int layer;
 
 		public GameObject(string name, params Type[] components)
 		{

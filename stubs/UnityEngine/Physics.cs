@@ -20,14 +20,13 @@ namespace UnityEngine
 	public class BoxCollider : Collider
 	{
 		public Vector3 size = new Vector3(1f, 1f, 1f);
-		public Vector3 center;
 		internal override float Enter(Vector3 origin, Vector3 dir, float maxDist)
 		{
 			// in the box's local space (turned and scaled with its transform) the map is affine, so the
 			// line parameter stays in world units
 			Matrix4x4 w2l = transform.worldToLocalMatrix;
 			if (w2l.m33 == 0f) return -1f;	// a box scaled to nothing
-			Vector3 o = w2l.MultiplyPoint3x4(origin) - center, e = w2l.MultiplyVector(dir);
+			Vector3 o = w2l.MultiplyPoint3x4(origin), e = w2l.MultiplyVector(dir);
 			float[] p = { o.x, o.y, o.z }, d = { e.x, e.y, e.z };
 			float[] h = { Mathf.Abs(size.x) / 2f, Mathf.Abs(size.y) / 2f, Mathf.Abs(size.z) / 2f };
 			bool inside = true;
