@@ -6,11 +6,6 @@ using Xunit;
 // Jobs 17-19: shot and hit effects, scene helpers, the mobile build's touch controls.
 public class EffectsTests : Fresh
 {
-	static GameObject Find(string name)
-	{
-		return Engine.Objects.FirstOrDefault(g => g.name == name && g.active);
-	}
-
 	static GameObject[] All(string name) { return Engine.Objects.Where(g => g.name == name).ToArray(); }
 
 	static GameObject Disc() { return Engine.Objects.FirstOrDefault(g => g.GetComponent<Taube>() != null); }
@@ -28,7 +23,7 @@ public class EffectsTests : Fresh
 	// the mouse turns the view onto the point
 	static void Aim(Vector3 p)
 	{
-		MouseLook ml = Find("Player").GetComponent<MouseLook>();
+		MouseLook ml = GameObject.Find("Player").GetComponent<MouseLook>();
 		Vector3 d = p - Camera.main.transform.position;
 		ml.rotationX = Mathf.Atan2(d.x, d.z) * Mathf.Rad2Deg;
 		ml.rotationY = Mathf.Atan2(d.y, Mathf.Sqrt(d.x * d.x + d.z * d.z)) * Mathf.Rad2Deg;
@@ -73,7 +68,7 @@ public class EffectsTests : Fresh
 	public void Job17_ShotsBurstThePoleAndShatterTheDisc()
 	{
 		Throw(false);
-		GameObject pole = Find("Pole");
+		GameObject pole = GameObject.Find("Pole");
 		Aim(pole.transform.position);
 		Assert.Equal(8, All("ObstacleDebris(Clone)").Length);
 		Assert.Single(All("Smoke(Clone)"));
@@ -110,11 +105,11 @@ public class EffectsTests : Fresh
 		disc.isHit = true;
 		Engine.Frame();
 		disc.isHit = true;
-		Find("Pole").GetComponent<ObstacleHit>().isHit = true;
+		GameObject.Find("Pole").GetComponent<ObstacleHit>().isHit = true;
 		Engine.Run(0.5f);
 		Assert.Equal(8, All("DiscDebris(Clone)").Length);
 		Assert.Equal(8, All("ObstacleDebris(Clone)").Length);
-		Assert.Single(Find("Pole").GetComponent<AudioSource>().Played);
+		Assert.Single(GameObject.Find("Pole").GetComponent<AudioSource>().Played);
 		Assert.Equal(1, Global.DovesHitThisRound);
 		for (int i = 0; i < 250; i++)
 		{
@@ -226,12 +221,12 @@ public class EffectsTests : Fresh
 	{
 		BehindTheGate();
 		Engine.Load(3);
-		GameObject p = Find("Player");
+		GameObject p = GameObject.Find("Player");
 		p.GetComponent<Player>().enabled = false;
 		p.GetComponent<MouseLook>().enabled = false;
 		p.GetComponent<GotoTransform>().enabled = false;
 		SmoothLookAtOwn look = p.GetComponent<SmoothLookAtOwn>();
-		Transform target = Find("Pole").transform;
+		Transform target = GameObject.Find("Pole").transform;
 		look.target = target;
 		look.enabled = true;
 		System.Func<float> off = () => Vector3.Angle(p.transform.forward, target.position - p.transform.position);
@@ -247,7 +242,7 @@ public class EffectsTests : Fresh
 
 		look.ResetDamping();
 		Assert.True(look.smooth);
-		target = Find("LowHouse").transform;
+		target = GameObject.Find("LowHouse").transform;
 		look.target = target;
 		Engine.Run(0.06f);
 		look.fadeOut = true;
@@ -308,18 +303,18 @@ public class EffectsTests : Fresh
 		back.AddComponent<BoxCollider>().size = new Vector3(40f, 40f, 0.1f);
 		back.AddComponent<MenuBackgroundTouchMobile>();
 		Engine.Frame();
-		Tap(Find("Button4"));	// back from the manual of the very first start
-		GameObject options = Find("Button1");
+		Tap(GameObject.Find("Button4"));	// back from the manual of the very first start
+		GameObject options = GameObject.Find("Button1");
 		Touches(TouchPhase.Began, ScreenOf(options));
 		Assert.True(options.renderer.enabled);
 		Touches(TouchPhase.Ended, ScreenOf(options));
 		Touches(TouchPhase.Began);
 		Assert.Equal(1, Global_Menu.iMenu);
 
-		Tap(Find("Button20"));
+		Tap(GameObject.Find("Button20"));
 		Assert.Equal(4, MenuGameVars.iMenuQuality);	// the phone steps by one
-		Assert.Equal("Quality: Very good", Label(Find("Button20")));
-		GameObject big = Find("Button21");
+		Assert.Equal("Quality: Very good", Label(GameObject.Find("Button20")));
+		GameObject big = GameObject.Find("Button21");
 		Tap(big);
 		Assert.True(MenuGameVars.oDoveScale);
 		Assert.Equal("Big pigeons", Label(big));

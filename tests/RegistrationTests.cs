@@ -319,9 +319,7 @@ public class RegistrationTests : Fresh, IDisposable
 			if (g.GetComponent<ButtonControl>() != null && g.GetComponent<ButtonControl>().numbr == 7) start = g;
 		foreach (string m in new[] { "OnMouseEnter", "OnMouseDown", "OnMouseUp" })
 			start.SendMessage(m);	// the pointer as the host sends it, without the frames
-		TextMesh text = null;
-		foreach (GameObject g in Engine.Objects)
-			if (g.GetComponent<loading>() != null) text = g.GetComponent<TextMesh>();
+		TextMesh text = Find<loading>().GetComponent<TextMesh>();
 		Assert.Equal("loading game...", text.text);
 		Engine.Run(0.1f);
 		Assert.Equal("Game", Application.loadedLevelName);
