@@ -22,9 +22,15 @@ public abstract class Fresh : IDisposable
 			foreach (FieldInfo f in Statics())
 				start[f] = Copy(f.GetValue(null));
 		}
+		Environment.SetEnvironmentVariable("PLAYERPREFS", prefsFile);
+		Back();
+	}
+
+	// The statics and the stand-in to their start, the host's scenes registered.
+	static void Back()
+	{
 		foreach (KeyValuePair<FieldInfo, object> p in start)
 			p.Key.SetValue(null, Copy(p.Value));
-		Environment.SetEnvironmentVariable("PLAYERPREFS", prefsFile);
 		Engine.Reset();
 		Host.Scenes.RegisterAll();
 	}
@@ -75,16 +81,13 @@ public abstract class Fresh : IDisposable
 	}
 
 	// Restarts the program on the same prefs file, as a new run of the host would.
-	protected void Restart(int scene)
+	protected static void Restart(int scene)
 	{
-		foreach (KeyValuePair<FieldInfo, object> p in start)
-			p.Key.SetValue(null, Copy(p.Value));
-		Engine.Reset();
-		Host.Scenes.RegisterAll();
+		Back();
 		Engine.Load(scene);
 	}
 
-	public void Dispose()
+	public virtual void Dispose()
 	{
 		Engine.Reset();
 		File.Delete(prefsFile);

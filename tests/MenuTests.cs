@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 // The main menu's jobs 5-11, from the Menu scene as the host builds it.
-public class MenuTests : Fresh, IDisposable
+public class MenuTests : Fresh
 {
 	static readonly string lang = Environment.GetEnvironmentVariable("LANG");
 
@@ -54,7 +54,7 @@ public class MenuTests : Fresh, IDisposable
 		return f;
 	}
 
-	public new void Dispose()
+	public override void Dispose()
 	{
 		Environment.SetEnvironmentVariable("UPDATE_LINK", null);
 		Environment.SetEnvironmentVariable("LANG", lang);

@@ -6,16 +6,16 @@ using Xunit;
 
 // Issue 4: the registration gate (Register, Register_old), the demo information (SplashPreview), the
 // demo end screen (Splash), the start screen (SplashScreen) and the menu's loading page (loading).
-public class RegistrationTests : Fresh, IDisposable
+public class RegistrationTests : Fresh
 {
 	readonly string dir = Directory.CreateTempSubdirectory("skeet-reg-").FullName;
 
-	void IDisposable.Dispose()
+	public override void Dispose()
 	{
 		Environment.SetEnvironmentVariable("LANG", null);
 		Environment.SetEnvironmentVariable("SPLASH_LINK", null);
 		Directory.Delete(dir, true);
-		Dispose();
+		base.Dispose();
 	}
 
 
