@@ -4,7 +4,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Issue 4: the registration gate (Register, Register_old), the demo information (SplashPreview), the
+// Jobs 1-4: the registration gate (Register, Register_old), the demo information (SplashPreview), the
 // demo end screen (Splash), the start screen (SplashScreen) and the menu's loading page (loading).
 public class RegistrationTests : Fresh
 {
