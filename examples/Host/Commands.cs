@@ -88,7 +88,7 @@ namespace Host
 			List<string> groups = new List<string>();
 			Dictionary<string, List<string>> textures = new Dictionary<string, List<string>>();
 			List<GameObject> discs = new List<GameObject>();
-			foreach (GameObject g in new List<GameObject>(Engine.Objects))
+			foreach (GameObject g in Engine.Objects)
 			{
 				if (!Live(g)) continue;
 				TextMesh tm = g.GetComponent<TextMesh>();
@@ -149,7 +149,7 @@ namespace Host
 			}
 			GameObject target = null;
 			for (int pass = 0; pass < 3 && target == null; pass++)
-				foreach (GameObject g in new List<GameObject>(Engine.Objects))
+				foreach (GameObject g in Engine.Objects)
 				{
 					if (!Live(g)) continue;
 					TextMesh tm = g.GetComponent<TextMesh>();
