@@ -138,10 +138,12 @@ public class Global : MonoBehaviour
 
 	/// <summary>
 	/// Begins a round. amountOfPlayer and reihenfolgeOpps stay: a knock-out round goes on with
-	/// them. actualPlayer -1 lets the first ChangePlayer land on seat 0.
+	/// them. actualPlayer -1 lets the first ChangePlayer land on seat 0, which moves on only while
+	/// action is below 200, so action goes back to -1 (fade in) from a finished game.
 	/// </summary>
 	public static void ResetVars()
 	{
+		action = -1;
 		actualPlattform = 0;
 		actualPlayer = -1;
 		discNumber = 0;

@@ -252,7 +252,11 @@ public class GameTests : Fresh
 		Assert.Contains("Text 'High Score: 60'", s);
 		Assert.Contains(Engine.Objects, g => g.name.StartsWith("Firework") && g.transform.parent == null);
 		Assert.Equal("hiscore", P.GetComponent<AudioSource>().Played[^1].name);
-		Do("click Back to the menu");
+		// a second game in the same run starts as the first did
+		Do("click Back to the menu", "wait 1", "click Back", "click Start Game", "wait 4");
+		Assert.Contains("GUIText 'Pts: 0'", Shown());
+		Assert.Contains("Textures GUIs: preview*4 empty*21", Shown());
+		Assert.Equal(20, Global.action);
 		Restart(2);
 		Do("wait 1");
 		Do("click Back");
