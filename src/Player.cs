@@ -102,7 +102,7 @@ public void CheckHiscore() {
     if (MenuGameVars.iMenuScene==-1) return;
     int arrayPos;
     int i;
-    int aktPlayer = 0;
+    int aktPlayer = -1;
     int[] ArrayTemp=new int[3];
     bool isFirst=true;
     
@@ -122,9 +122,11 @@ public void CheckHiscore() {
     ArrayTemp[2]=Mathf.FloorToInt(MenuGameVars.hiscore[arrayPos] - (Mathf.FloorToInt(MenuGameVars.hiscore[arrayPos] / 1000)*1000));
     
     // The human is the seat whose opponent id is 0. If several seats match, the last one wins.
+    // A human who is out of the seats (knocked out) gets no high score.
     for (i=0;i<Global.amountOfPlayer;i++) {
     	if (Global.reihenfolgeOpps[i]==0) aktPlayer=i;
     }
+    if (aktPlayer == -1) return;
     
     if (Global.amountOfPlayer > 1) {
         for (i=0;i<Global.amountOfPlayer;i++) {

@@ -286,6 +286,16 @@ public class GameTests : Fresh
 			Assert.Equal(0, Global.reihenfolgeOpps[0]);
 			Global.discHitQuality[Human() * 26 + 25] = 0;
 		}
+		// a human who is cut ends the game without a high score
+		MenuGameVars.iMenuPlayers = 0;
+		P.GetComponent<Opponents>().ShufflePlayer();
+		for (int seat = 0; seat < 3; seat++) Global.discHitQuality[seat * 26 + 25] = Global.reihenfolgeOpps[seat] == 0 ? 0 : 22 - seat;
+		Global.actualPlayer = 2;
+		Global.action = 200;
+		Do("wait 0.1");
+		Assert.Equal(220, Global.action);
+		Assert.DoesNotContain("New high score!", Shown());
+		Assert.Contains("Text 'High Score: 0'", Shown());
 	}
 
 	[Fact]
