@@ -192,6 +192,9 @@ public class Global : MonoBehaviour
 		PlayerPrefs.SetInt("saveThrow", saveThrow);
 		PlayerPrefs.SetInt("skyBoxNo", skyBoxNo);
 		for (i = 0; i < reihenfolgeOpps.Length; i++) PlayerPrefs.SetInt("reihenfolgeOpps" + i, reihenfolgeOpps[i]);
+		// sortPlayers keeps the seat count from before a knock-out cut, which Standings reads.
+		PlayerPrefs.SetInt("sortPlayersLength", sortPlayers.Length);
+		for (i = 0; i < sortPlayers.Length; i++) PlayerPrefs.SetInt("sortPlayers" + i, sortPlayers[i]);
 		for (i = 0; i < discHitQuality.Length; i++) PlayerPrefs.SetInt("discHitQuality" + i, discHitQuality[i]);
 	}
 
@@ -215,6 +218,8 @@ public class Global : MonoBehaviour
 		saveThrow = PlayerPrefs.GetInt("saveThrow");
 		skyBoxNo = PlayerPrefs.GetInt("skyBoxNo");
 		for (i = 0; i < reihenfolgeOpps.Length; i++) reihenfolgeOpps[i] = PlayerPrefs.GetInt("reihenfolgeOpps" + i);
+		sortPlayers = new int[PlayerPrefs.GetInt("sortPlayersLength")];
+		for (i = 0; i < sortPlayers.Length; i++) sortPlayers[i] = PlayerPrefs.GetInt("sortPlayers" + i);
 		for (i = 0; i < discHitQuality.Length; i++) discHitQuality[i] = PlayerPrefs.GetInt("discHitQuality" + i);
 	}
 

@@ -155,7 +155,7 @@ public void CheckHiscore() {
 /// <summary>
 /// Rebuilds the scene from a saved game. If an opponent had discs in the air when saving, those
 /// discs are scored as if the remaining shots had hit, using the same 5 and 2 values as the live
-/// simulation.
+/// simulation. From the end of the set on (action 200) the last throw is already scored.
 /// </summary>
 public void SetGameAfterLoad () {
     GetComponent<GotoTransform>().enabled=false;
@@ -167,7 +167,7 @@ public void SetGameAfterLoad () {
     int discToSet;
     int actDisc = 0;
     
-    if (Global.reihenfolgeOpps[Global.actualPlayer]!=0 && Global.amountOfShotsTemp > 0 && Global.discsInAir > 0) {
+    if (Global.action < 200 && Global.reihenfolgeOpps[Global.actualPlayer]!=0 && Global.amountOfShotsTemp > 0 && Global.discsInAir > 0) {
         if (Global.discsInAir == 1) {
             // Two shots left means nothing was fired yet, so the single disc counts as a
             // first-shot hit worth 5. One shot left counts as a second-shot hit worth 2.

@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -11,6 +12,7 @@ public class GameTests : Fresh
 	static void RunTo(Func<bool> f) { for (int i = 0; i < 60000 && !f(); i++) Engine.Frame(); }
 	static int Total(int seat) { return Global.discHitQuality[seat * 26 + 25]; }
 	static int Human() { return Array.IndexOf(Global.reihenfolgeOpps, 0, 0, Global.amountOfPlayer); }
+	static string Texts() { return string.Join("\n", Shown().Split('\n').Where(l => l.StartsWith("Text '"))); }
 
 	// the game scene with the setup as the menu's SaveVars leaves it
 	static void Game(int scene, int players = 0, int skill = 0)
@@ -236,6 +238,21 @@ public class GameTests : Fresh
 			Assert.Contains("Textures GUIs: hit5 preview*3", Shown());
 			Assert.Equal(2, Global.discSet);
 			Assert.Equal(2f, P.transform.position.y);
+			Restart(2);
+		}
+		// a knock-out game saved at the cut, the human's discs of the last throw missed
+		Do("wait 1", "click New Game", "click Mode", "click Start", "wait 0.1");
+		Global.reihenfolgeOpps[Human()] = Global.reihenfolgeOpps[2];
+		Global.reihenfolgeOpps[2] = 0;
+		Global.discHitQuality[2 * 26 + 25] = 40;
+		PlayStation8();
+		Assert.Equal(200, Global.action);
+		string cut = Texts();
+		Do("click Back to the menu");
+		for (int run = 0; run < 2; run++)
+		{
+			Do("wait 1", "click Back", "click Continue Game", "wait 0.5");
+			Assert.Equal(cut, Texts());
 			Restart(2);
 		}
 	}
