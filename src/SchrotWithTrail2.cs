@@ -51,10 +51,13 @@ public class SchrotWithTrail2 : MonoBehaviour {
 						zTaube =(hit.collider.gameObject.GetComponent(typeof(Taube)) as Taube).number;
 						// Each player has 26 slots: indices 0..24 hold per-disc quality and index
 						// 25 holds the running total. A direct hit sets 5 and adds it to the
-						// total.
-						Global.discHitQuality[zTaube+Global.actualPlayer*26] = 5;
-						Global.discHitQuality[25+Global.actualPlayer*26] += Global.discHitQuality[zTaube+Global.actualPlayer*26];
-						(GUIHitAnzeiger.GetComponent(typeof(TrefferAnzeige)) as TrefferAnzeige).Draw(zTaube,2,Global.discHitQuality[25+Global.actualPlayer*26]);
+						// total, and only if the disc has not already been scored, so a later
+						// pellet or shot cannot score it again.
+						if(Global.discHitQuality[zTaube+Global.actualPlayer*26] == 0){
+							Global.discHitQuality[zTaube+Global.actualPlayer*26] = 5;
+							Global.discHitQuality[25+Global.actualPlayer*26] += Global.discHitQuality[zTaube+Global.actualPlayer*26];
+							(GUIHitAnzeiger.GetComponent(typeof(TrefferAnzeige)) as TrefferAnzeige).Draw(zTaube,2,Global.discHitQuality[25+Global.actualPlayer*26]);
+						}
 					}else{                       // smesh hit
 						zTaube = (hit.collider.gameObject.GetComponent(typeof(Taube)) as Taube).number;
 						// A smash hit scores 2, and only if the disc has not already been scored,

@@ -38,6 +38,16 @@ public class GameTests : Fresh
 		Do("wait 0.1");
 	}
 
+	// mouse onto that disc, as the screen command gives its direction
+	static void AimAt(GameObject disc)
+	{
+		Quaternion q = Camera.main.transform.rotation;
+		Vector3 v = disc.transform.position - Camera.main.transform.position;
+		float right = Vector3.Dot(v, q * Vector3.right), up = Vector3.Dot(v, q * Vector3.up), ahead = Vector3.Dot(v, q * Vector3.forward);
+		float side = Mathf.Atan2(right, ahead) * Mathf.Rad2Deg, high = Mathf.Atan2(up, Mathf.Sqrt(right * right + ahead * ahead)) * Mathf.Rad2Deg;
+		Do("mouse " + (side / 5f).ToString(CultureInfo.InvariantCulture) + " " + (high / 5f).ToString(CultureInfo.InvariantCulture));
+	}
+
 	// mouse onto the first disc in the air, then Fire1
 	static void Shoot()
 	{
@@ -112,6 +122,28 @@ public class GameTests : Fresh
 		Assert.Equal("click", P.GetComponent<AudioSource>().Played[^1].name);
 		RunTo(() => Global.actualPlattform == 2);
 		Assert.Contains("Textures GUIs: hit5 hit2 missed*2 preview*4 empty*17", Shown());
+		// station 2: two singles let go; the double's later disc, hit by both shells, scores once
+		for (int i = 0; i < 3; i++)
+		{
+			Do("press Fire1");
+			RunTo(() => Global.action == 100);
+			Do("wait 0.3");
+			if (i == 2) break;
+			Do("mouse 30 0");
+			Do("press Fire1");
+			Do("press Fire1");
+			RunTo(() => Global.action == 20);
+		}
+		GameObject later = Engine.Objects.First(g => g.tag == "tag_taube" && !g.GetComponent<Taube>().hitFirst);
+		AimAt(later);
+		Do("press Fire1");
+		Do("wait 0.2");
+		Assert.True(later.GetComponent<Taube>().isHit);
+		AimAt(later);
+		Do("press Fire1");
+		Do("wait 0.2");
+		Assert.Contains("GUIText 'Pts: 9'", Shown());
+		RunTo(() => Global.actualPlattform == 3);
 		PlayStation8();
 		Assert.Equal(220, Global.action);
 		Assert.Contains("Text 'Player Pts: ", Shown());
