@@ -393,18 +393,21 @@ public class Splash : MonoBehaviour
 			
 			WWW www = new WWW(sURL);
 			
-			// on Progress
+			// on Progress: sleeps meanwhile, and gives up on a server that has not answered in
+			// 10 s, so the cached copy is used
 			
+			DateTime lStart = DateTime.Now;
 			while(true)
 			{
-				if(www.isDone)
+				if(www.isDone || (DateTime.Now - lStart).TotalSeconds >= 10)
 					break;
+				System.Threading.Thread.Sleep(10);
 			}
 			
 			// Done
 			
 			// check for errors
-			if(string.IsNullOrEmpty(www.error))
+			if(www.isDone && string.IsNullOrEmpty(www.error))
 			{
 				temp = www.text;
 				

@@ -60,13 +60,15 @@ public class wwweb : MonoBehaviour
 				
 				if(MenuGameVars.oDemo) sCheckName += "Demo";
 				
-				// This waits busily on the main thread until the download finishes, so the game
-				// freezes meanwhile.
-				while(!www.isDone)
+				// Waits on the main thread, as the menu's buttons read the result when they start,
+				// but sleeps meanwhile and gives up on a server that has not answered in 10 s.
+				DateTime lStart = DateTime.Now;
+				while(!www.isDone && (DateTime.Now - lStart).TotalSeconds < 10)
 				{
+					System.Threading.Thread.Sleep(10);
 				}
 				
-				if(string.IsNullOrEmpty(www.error))
+				if(www.isDone && string.IsNullOrEmpty(www.error))
 				{
 					string ltemps = www.text;
 					string[] ltemp2 = ltemps.Split(new char[] { '\n' });

@@ -72,6 +72,15 @@ public abstract class Fresh : IDisposable
 			Host.Commands.Do(l, TextWriter.Null);
 	}
 
+	// An address on this machine whose server takes the connection and never answers.
+	protected static string Silent()
+	{
+		silent = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		silent.Start(50);
+		return "http://localhost:" + ((System.Net.IPEndPoint)silent.LocalEndpoint).Port + "/list";
+	}
+	static System.Net.Sockets.TcpListener silent;
+
 	// What the host's screen command prints.
 	protected static string Shown()
 	{
@@ -89,6 +98,7 @@ public abstract class Fresh : IDisposable
 
 	public virtual void Dispose()
 	{
+		silent?.Stop();
 		Engine.Reset();
 		File.Delete(prefsFile);
 	}

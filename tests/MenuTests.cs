@@ -284,6 +284,14 @@ public class MenuTests : Fresh
 		Restart(2);
 		Engine.Run(0.1f);
 		Assert.False(MenuGameVars.oUpdateAvailable);	// checked today already
+		// a server that never answers: the menu comes after 10 s, with no update
+		Environment.SetEnvironmentVariable("UPDATE_LINK", Silent());
+		PlayerPrefs.DeleteKey("LastWWW");
+		DateTime start = DateTime.Now;
+		Restart(2);
+		Assert.InRange((DateTime.Now - start).TotalSeconds, 9, 20);
+		Assert.False(MenuGameVars.oUpdateAvailable);
+		UpdateList("Skeet\n1130\nhttp://upd.example/skeet\n");
 		PlayerPrefs.SetInt("LastWWW", 20000101);
 		Restart(2);
 		Engine.Run(0.1f);

@@ -299,6 +299,15 @@ public class RegistrationTests : Fresh
 		Engine.Frame();
 		Assert.True(Shows("Deutsch eins"));
 		Assert.True(Active("Video ansehen"));
+
+		// due, from a server that never answers: from the cache after 10 s
+		Environment.SetEnvironmentVariable("SPLASH_LINK", Silent());
+		PlayerPrefs.DeleteKey("LastSplashPrev");
+		DateTime start = DateTime.Now;
+		Restart(5);
+		Engine.Frame();
+		Assert.InRange((DateTime.Now - start).TotalSeconds, 9, 20);
+		Assert.True(Shows("Deutsch eins"));
 	}
 
 	[Fact]
