@@ -76,7 +76,7 @@ public class ButtonControlGame : MonoBehaviour {
 		// MenuText is indexed by MenuGameVars.iLanguage, so it needs an entry for every language
 		// index once it is not empty.
 		if(MenuText.Length > 0) {
-			TextMesh text = GetComponent("TextMesh") as TextMesh;
+			TextMesh text = textLine.GetComponent("TextMesh") as TextMesh;
 			text.text = MenuText[MenuGameVars.iLanguage];
 		}
 	
@@ -84,9 +84,9 @@ public class ButtonControlGame : MonoBehaviour {
 		if(buttonBack)
 			renderer.enabled = false;
 
-		// Offsets below -99 mean keep the current x. MenuTextOffsetLanguage is always indexed, so
-		// it needs an entry for each language even when MenuText is empty.
-		if(MenuTextOffsetLanguage[MenuGameVars.iLanguage] >= -99) {
+		// -99 means keep the current x. MenuTextOffsetLanguage is always indexed, so it needs an
+		// entry for each language even when MenuText is empty.
+		if(MenuTextOffsetLanguage[MenuGameVars.iLanguage] != -99) {
 			Vector3 pos = transform.position;
 			pos.x = MenuTextOffsetLanguage[MenuGameVars.iLanguage];
 			transform.position = pos;

@@ -205,6 +205,9 @@ public class GameTests : Fresh
 		Assert.Contains("Text 'Title'", s);
 		Assert.Contains("Text 'High Score: 0'", s);
 		Assert.Contains("Text 'Player Pts: 0'", s);
+		// the buttons' texts on their text lines, at the x of the scene (-99: keep it)
+		Assert.Contains("Text 'Continue'\nText 'New game'\nText 'Back to the menu'", s);
+		Assert.Equal(-2f, GameObject.Find("GameButton2").transform.position.x);
 		Do("click Continue");
 		Assert.False(Global.oPause);
 		Assert.Equal(1f, Time.timeScale);

@@ -631,22 +631,18 @@ namespace Host
 			return m;
 		}
 
-		// a button of the pause screen: as a menu button, its text set by language by LabelControl
+		// a button of the pause screen: as a menu button, its text line a child
 		static void GameButton(GameObject parent, Camera cam, GameObject player, float y, int numbr, string en, string de)
 		{
 			GameObject b = Obj("GameButton" + numbr, parent, -2f, y, 0f);
 			b.AddComponent<BoxCollider>().size = new Vector3(5f, 0.5f, 0.2f);
 			Rend(b, "button_back");
 			TextMesh text = Label(b, "Text", 0f, 0f, "");
-			LabelControl l = text.gameObject.AddComponent<LabelControl>();
-			l.ColorNormal = new Color(1f, 1f, 1f, 1f);
-			l.HeadlineText = new string[] { en, de };
-			l.HeadlineTextOffsetLanguage = new float[0];
 			ButtonControlGame bc = b.AddComponent<ButtonControlGame>();
 			bc.numbr = numbr;
 			bc.HintText = new string[0];
-			bc.MenuText = new string[0];
-			bc.MenuTextOffsetLanguage = new float[] { -100f, -100f };	// below -99: keep x
+			bc.MenuText = new string[] { en, de };
+			bc.MenuTextOffsetLanguage = new float[] { -99f, -99f };
 			bc.textLine = text;
 			bc.ParentScriptObject = cam;
 			bc.AccessTo = player;
