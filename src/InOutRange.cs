@@ -176,6 +176,16 @@ public class InOutRange : MonoBehaviour
             }
         else
         {
+            // A fit found at a new size leaves the other scene's fit, found at the old size, stale:
+            // it is dropped, so that scene searches again.
+            if (PlayerPrefs.GetInt("iScreenX") != Screen.width || PlayerPrefs.GetInt("iScreenY") != Screen.height)
+            {
+                if (isMenu)
+                    MenuGameVars.fCameraPosOrOrthoGame = 0;
+                else
+                    MenuGameVars.fCameraPosOrOrthoMenu = 0;
+                PlayerPrefs.DeleteKey(isMenu ? "fCameraPosOrOrthoGame" : "fCameraPosOrOrthoMenu");
+            }
             // Stored with the size it was found at (the resolution check may change it after Awake).
             MenuGameVars.iScreenX = Screen.width;
             MenuGameVars.iScreenY = Screen.height;

@@ -353,6 +353,23 @@ public class MenuTests : Fresh
 		Engine.Load(2);	// the next load at the same size
 		Assert.Equal(z, Camera.main.transform.position.z);
 		Assert.False(Camera.main.GetComponent<InOutRange>().enabled);
+
+		// a game fit found at this size; a new size: the menu fits again, then the game searches
+		PlayerPrefs.SetFloat("fCameraPosOrOrthoGame", -30f);
+		MenuGameVars.fCameraPosOrOrthoGame = -30f;
+		Screen.SetResolution(800, 600, false);
+		Engine.Load(2);
+		Engine.Run(1f);
+		Assert.Equal(800, PlayerPrefs.GetInt("iScreenX"));
+		GameObject game = new GameObject("GameCamera");
+		game.active = false;
+		InOutRange fit = game.AddComponent<InOutRange>();
+		fit.cam = game.AddComponent<Camera>();
+		fit.InRange = Obj("InRange");
+		fit.OutRange = new[] { Obj("OutRange1"), Obj("OutRange2") };
+		game.active = true;
+		Assert.True(fit.enabled);
+		Assert.NotEqual(-30f, game.transform.position.z);
 	}
 
 	[Fact]
