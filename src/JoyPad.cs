@@ -27,11 +27,14 @@ public class JoyPad : MonoBehaviour {
 	private UnityEngine.Vector2[] GUIDefaultTextureCorrectAspectRatioUpSize;
 	
 	private UnityEngine.Vector2[] GUIDefaultTextureSize;
+	private UnityEngine.Vector2[] GUIDefaultTexturePos;
+	private UnityEngine.Vector2[] GUIDefaultTextureCorrectAspectPos;
 	private int[] GUIDefaultTextFontSize;
 	
 	/// <summary>
-	/// Awake records the inspector sizes once as the base for every resize. Later resizes scale
-	/// from these values, not from the current ones, so sizes don't grow on each call.
+	/// Awake records the inspector sizes and texture positions once as the base for every resize.
+	/// Later resizes scale from these values, not from the current ones, so they don't grow on
+	/// each call.
 	/// </summary>
 	void Awake () {
 
@@ -46,10 +49,13 @@ public class JoyPad : MonoBehaviour {
 		
 		len = GUITextureResize.Length;
 		GUIDefaultTextureSize = new Vector2[len];
+		GUIDefaultTexturePos = new Vector2[len];
 		if(len > 0) {
 			for(i = 0; i < len; i++) {
 				GUIDefaultTextureSize[i].x = GUITextureResize[i].pixelInset.width;
 				GUIDefaultTextureSize[i].y = GUITextureResize[i].pixelInset.height;
+				GUIDefaultTexturePos[i].x = GUITextureResize[i].pixelInset.x;
+				GUIDefaultTexturePos[i].y = GUITextureResize[i].pixelInset.y;
 			}
 		}
 	
@@ -65,10 +71,13 @@ public class JoyPad : MonoBehaviour {
 		
 		len = GUITextureResizeCorrectAspect.Length;
 		GUIDefaultTextureCorrectAspectSize = new Vector2[len];
+		GUIDefaultTextureCorrectAspectPos = new Vector2[len];
 		if(len > 0) {
 			for(i = 0; i < len; i++) {
 				GUIDefaultTextureCorrectAspectSize[i].x = GUITextureResizeCorrectAspect[i].pixelInset.width;
 				GUIDefaultTextureCorrectAspectSize[i].y = GUITextureResizeCorrectAspect[i].pixelInset.height;
+				GUIDefaultTextureCorrectAspectPos[i].x = GUITextureResizeCorrectAspect[i].pixelInset.x;
+				GUIDefaultTextureCorrectAspectPos[i].y = GUITextureResizeCorrectAspect[i].pixelInset.y;
 			}
 		}
 		
@@ -144,10 +153,8 @@ public class JoyPad : MonoBehaviour {
 				inset.width = newSizeX;
 				newSizeY = newScaleY * GUIDefaultTextureSize[i].y;
 				inset.height = newSizeY;
-				// The inset position here is multiplied by the current value, not a stored one, so
-				// repeated resizes compound the offset. Width and height use the stored sizes.
-				inset.x = inset.x * newScaleX;
-				inset.y = inset.y * newScaleY;
+				inset.x = GUIDefaultTexturePos[i].x * newScaleX;
+				inset.y = GUIDefaultTexturePos[i].y * newScaleY;
 				GUITextureResize[i].pixelInset = inset;
 			}
 		}
@@ -174,8 +181,8 @@ public class JoyPad : MonoBehaviour {
 				inset.width = newSizeX;
 				newSizeY = newScale * GUIDefaultTextureCorrectAspectSize[i].y;
 				inset.height = newSizeY;
-				inset.x = inset.x * newScale;
-				inset.y = inset.y * newScale;
+				inset.x = GUIDefaultTextureCorrectAspectPos[i].x * newScale;
+				inset.y = GUIDefaultTextureCorrectAspectPos[i].y * newScale;
 				GUITextureResizeCorrectAspect[i].pixelInset = inset;
 			}
 		}

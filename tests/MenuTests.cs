@@ -180,6 +180,21 @@ public class MenuTests : Fresh
 	public void Job7_OptionsCancelApplyAndRestart()
 	{
 		Full();
+		// JoyPad places its textures from the scene's insets, however often it resizes (scale 2)
+		GameObject padObj = new GameObject("Pad");
+		padObj.active = false;
+		JoyPad pad = padObj.AddComponent<JoyPad>();
+		GUITexture t1 = new GameObject("T1").AddComponent<GUITexture>(), t2 = new GameObject("T2").AddComponent<GUITexture>();
+		t1.pixelInset = t2.pixelInset = new Rect(10f, 20f, 30f, 40f);
+		pad.GUIDefaultScreenSize = new Vector2(Screen.width / 2f, Screen.height / 2f);
+		pad.GUITextureResize = new[] { t1 };
+		pad.GUITextureResizeCorrectAspect = new[] { t2 };
+		pad.GUICursor = pad.GUITextureResizeCorrectAspectUp = pad.GUITextureResizeCorrectAspectRatioUp = new GUITexture[0];
+		pad.GUITextResize = new GUIText[0];
+		padObj.active = true;
+		pad.GUIResize();
+		Assert.Equal(new Rect(20f, 40f, 60f, 80f), t1.pixelInset);
+		Assert.Equal(new Rect(20f, 40f, 60f, 80f), t2.pixelInset);
 		Do("click Back", "click Options");
 		Assert.Equal(new[] { 800, 1024, 801, 886, 972 }, Global_Menu.iResosX);
 		Assert.Equal(new[] { -600, -768, 501, 554, 608 }, Global_Menu.iResosY);
