@@ -103,6 +103,8 @@ public class Modify : MonoBehaviour
 					 	 	 else ltemp1 += string.Empty+((MenuGameVars.iMenuPlayers-1)*2+4);
 					 	 }
 					 }
+					 // Tournament players come in steps of 8, as in the players label (code 4).
+					 else ltemp1 += string.Empty+((MenuGameVars.iMenuPlayers+1)*8);
 					 if(MenuGameVars.iLanguage==0) ltemp1 += " Players";
 					 else ltemp1 += " Spielern";
 				}

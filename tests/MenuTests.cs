@@ -162,6 +162,11 @@ public class MenuTests : Fresh
 		Press(Btn(7));
 		Assert.Equal("KO with 10 Players (-4 p.r.), Opps weak, slow pigeons", Obj("Title").GetComponent<TextMesh>().text);
 		Assert.Equal("KO with 10 Players (-4 per round), Opps weak, slow pigeons", MenuGameVars.titleOfGame);
+		// a tournament, from a stored setup: its title names the players too
+		MenuGameVars.iMenuScene = 3;
+		MenuGameVars.iMenuPlayers = 1;
+		Press(Btn(7));
+		Assert.Equal("Tournament with 16 Players Opps weak, slow pigeons", MenuGameVars.titleOfGame);
 	}
 
 	[Fact]
