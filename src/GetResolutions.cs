@@ -167,8 +167,9 @@ public class GetResolutions : MonoBehaviour
 					{
 						if (res.width>=minX) 
 						{
-							// With maxX set, only widths at or above it are kept.
-							if ((maxX==-1) || (maxX!=-1 && res.width>=maxX))
+							// With maxX set, only widths below it are kept, as CheckResolution
+							// accepts them.
+							if ((maxX==-1) || (maxX!=-1 && res.width<maxX))
 							{
 								// FsCorrectAspect keeps only sizes whose aspect matches the native
 								// one within a pixel.
