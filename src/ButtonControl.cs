@@ -403,6 +403,6 @@ public class ButtonControl : MonoBehaviour
 	{
 		((Modify) GetComponent(typeof(Modify))).DoModify(val);
 		textLine.renderer.material.color=ColorEnter;
-		renderer.enabled=true;
+		if (buttonBack) renderer.enabled=true;
 	}
 }
