@@ -186,11 +186,12 @@ public void SetGameAfterLoad () {
                 Global.discHitQuality[(Global.actualPlayer*26) + 25]+=10;
             }
             if (Global.amountOfShotsTemp==1) {
-                // On a double with one shot used, the disc still unscored is the later one
-                // (discNumber-1) if nothing was hit, otherwise the earlier one (discNumber-2).
+                // On a double with one shot used, the first shot went at the earlier disc
+                // (discNumber-2), hit or missed, so the disc still unscored is the later one
+                // (discNumber-1).
                 if (Global.discsHitThisRound==0) {
                     Global.discHitQuality[(Global.actualPlayer*26) + Global.discNumber-1]=5;
-                } else Global.discHitQuality[(Global.actualPlayer*26) + Global.discNumber-2]=5;
+                } else Global.discHitQuality[(Global.actualPlayer*26) + Global.discNumber-1]=5;
                 Global.discHitQuality[(Global.actualPlayer*26) + 25]+=5;
             }
         }
