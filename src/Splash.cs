@@ -357,8 +357,8 @@ public class Splash : MonoBehaviour
 	{
 		string temp = null;
 		
-		// Date packed as yyyymmdd so later dates give larger numbers. The difference is compared
-		// with UpdateEveryXDays.
+		// Date packed as yyyymmdd so later dates give larger numbers. The days between the stored
+		// date and today are compared with UpdateEveryXDays.
 		int iDate = DateTime.Now.Year*10000 + DateTime.Now.Month*100 + DateTime.Now.Day;
 		int iLastDate = 0;
 		
@@ -374,13 +374,13 @@ public class Splash : MonoBehaviour
 			oUpdate = false;
 		else if(iLastDate>-1 && UpdateEveryXDays>0)
 		{
-			iLastDate = iDate - iLastDate;
+			iLastDate = (DateTime.Today - new DateTime(iLastDate/10000, iLastDate/100%100, iLastDate%100)).Days;
 			if(iLastDate<=UpdateEveryXDays)
 				oUpdate = false;
 		}
 		
-		// Stored on every start, whether or not a download happens or succeeds.
-		PlayerPrefs.SetInt("LastSplashPrev",iDate);
+		// Stored when a download is due, whether or not it succeeds.
+		if(oUpdate) PlayerPrefs.SetInt("LastSplashPrev",iDate);
 		
 		int Lang = 0;
 		int Words = 0;
