@@ -18,8 +18,8 @@ public class wwweb : MonoBehaviour
 	/// </summary>
 	public virtual void CheckUpdate ()
 	{
-		// The date is encoded as YYYYMMDD, so the subtraction counts days only within a month.
-		// Across a month or year boundary it gives large gaps, which trigger a check.
+		// The date is encoded as YYYYMMDD; the days between the stored date and today are
+		// compared with UpdateEveryXDays.
 		int date = DateTime.Now.Year * 10000 + DateTime.Now.Month * 100 + DateTime.Now.Day;
 		int lLast = default(int);
 
@@ -31,17 +31,17 @@ public class wwweb : MonoBehaviour
 		}
 		else lLast = -1;
 		
-		// -1 turns the check off, and 0 checks on every call. The time of the last call is stored
-		// even when the check is skipped.
+		// -1 turns the check off, and 0 checks on every call. The date is stored when a check is
+		// due.
 		if(UpdateEveryXDays == -1) o = false;
 		else if(lLast>-1 && UpdateEveryXDays>0)
 		{
-			lLast = date - lLast;
+			lLast = (DateTime.Today - new DateTime(lLast/10000, lLast/100%100, lLast%100)).Days;
 
 			if(lLast <= UpdateEveryXDays) o = false;
 		}
 		
-		PlayerPrefs.SetInt("LastWWW", date);
+		if(o) PlayerPrefs.SetInt("LastWWW", date);
 		
 		MenuGameVars.oUpdateAvailable = false;
 		
@@ -71,18 +71,17 @@ public class wwweb : MonoBehaviour
 				if(www.isDone && string.IsNullOrEmpty(www.error))
 				{
 					string ltemps = www.text;
-					string[] ltemp2 = ltemps.Split(new char[] { '\n' });
+					string[] ltemp2 = ltemps.Replace("\r", "").Split(new char[] { '\n' });
 					
-					for(int i1 = 0; i1<ltemp2.Length; i1++)
+					// A name needs its version and link lines after it; a version that is not a
+					// plain number offers no update.
+					for(int i1 = 0; i1<ltemp2.Length-2; i1++)
 					{
 						if(ltemp2[i1] == sCheckName)
 						{
-							// int.Parse throws when the next line is not a plain number, and the
-							// index reads past the end when the name is on the last lines. Any
-							// trailing \r stays on each line and will break the match.
-							int ltempi = int.Parse(ltemp2[i1+1]);
+							int ltempi;
 							
-							if(ltempi > MenuGameVars.iVersion)
+							if(int.TryParse(ltemp2[i1+1], out ltempi) && ltempi > MenuGameVars.iVersion)
 							{
 								MenuGameVars.oUpdateAvailable = true;
 								MenuGameVars.sUpdateLink = ltemp2[i1+2];
