@@ -48,17 +48,11 @@ public class GameTests : Fresh
 		Do("mouse " + (side / 5f).ToString(CultureInfo.InvariantCulture) + " " + (high / 5f).ToString(CultureInfo.InvariantCulture));
 	}
 
-	// mouse onto the first disc in the air, then Fire1
+	// mouse onto the first disc in the air (not yet hit, as the screen lists them), then Fire1
 	static void Shoot()
 	{
-		foreach (string l in Shown().Split('\n'))
-			if (l.StartsWith("Disc: "))
-			{
-				string[] w = l.Split(' ');
-				float x = float.Parse(w[1], CultureInfo.InvariantCulture), y = float.Parse(w[4], CultureInfo.InvariantCulture);
-				Do("mouse " + (x / 5f).ToString(CultureInfo.InvariantCulture) + " " + (y / 5f).ToString(CultureInfo.InvariantCulture));
-				break;
-			}
+		GameObject disc = Engine.Objects.FirstOrDefault(g => g.tag == "tag_taube" && g.GetComponent<Taube>()?.isHit != true);
+		if (disc != null) AimAt(disc);
 		Do("press Fire1");
 	}
 
@@ -123,17 +117,18 @@ public class GameTests : Fresh
 		RunTo(() => Global.actualPlattform == 2);
 		Assert.Contains("Textures GUIs: hit5 hit2 missed*2 preview*4 empty*17", Shown());
 		// station 2: two singles let go; the double's later disc, hit by both shells, scores once
-		for (int i = 0; i < 3; i++)
+		for (int i = 0; i < 2; i++)
 		{
 			Do("press Fire1");
 			RunTo(() => Global.action == 100);
-			Do("wait 0.3");
-			if (i == 2) break;
 			Do("mouse 30 0");
 			Do("press Fire1");
 			Do("press Fire1");
 			RunTo(() => Global.action == 20);
 		}
+		Do("press Fire1");
+		RunTo(() => Global.action == 100);
+		Do("wait 0.3");
 		GameObject later = Engine.Objects.First(g => g.tag == "tag_taube" && !g.GetComponent<Taube>().hitFirst);
 		AimAt(later);
 		Do("press Fire1");
